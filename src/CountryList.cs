@@ -1,0 +1,13 @@
+// SKELETON: replaced by its area's work.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ZalleDor
+{
+    public static class CountryList
+    {
+        public static string[] countryNameUnique = new string[0];
+        public static int countryCounterUnique = 0;
+    }
+}

@@ -1,0 +1,13 @@
+// SKELETON: replaced by its area's work.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ZalleDor
+{
+    public partial class Form1 : Form
+    {
+        private void mnuBand_Click(object sender, EventArgs e) { }
+        private void mnuBandChangeActions() { }
+    }
+}

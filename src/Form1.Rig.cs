@@ -1,0 +1,12 @@
+// SKELETON: replaced by its area's work.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ZalleDor
+{
+    public partial class Form1 : Form
+    {
+        private void LooptimerDelay_Tick(object sender, EventArgs e) { }
+    }
+}

@@ -1,0 +1,14 @@
+// SKELETON: replaced by its area's work.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ZalleDor
+{
+    public class frmHistoryFile : Form
+    {
+        public frmHistoryFile()
+        {
+        }
+    }
+}
