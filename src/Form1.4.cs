@@ -38,6 +38,8 @@ namespace ZalleDor
             ReloadLogViews();
             ColorDXLabelHeadersForCurrentBand();
             UpdateTitleBar();
+            StartDXSpots();
+            StartNetwork();
             LoadingForm1 = false;
         }
 

@@ -8,6 +8,8 @@ namespace ZalleDor
     public partial class Form1 : Form
     {
         private void CompletedBandMapClicking() { }
+        private void StartDXSpots() { }
+        private void AfterContactLoggedDX(VariablesQSORecord qso) { }
         private void ShowSeparateDXForm() { }
         private void DisplaySpotOnMouseHover(string zone) { }
         private void TuneToLastSpotAfterLblSectionClick(string zone) { }

@@ -9,5 +9,7 @@ namespace ZalleDor
     {
         private NetworkBandAndChat NBaC = new NetworkBandAndChat();
         private void fileTimer_Tick(object sender, EventArgs e) { }
+        private void StartNetwork() { }
+        private void SendContactToServer(VariablesQSORecord qso) { }
     }
 }
