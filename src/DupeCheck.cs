@@ -1,13 +1,21 @@
-// SKELETON: replaced by its area's work.
-using System;
-using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
+using ZalleDor;
 
 namespace FENVIDEX_RTTY_Logger
 {
     public static class DupeCheck
     {
-        public static void ListPrevousContacts(string call, ListView listView) { }
-        public static void ListPrevousContactsIncludingPartials(string part, ListView listView) { }
+        // Earlier contacts with exactly this call, newest first.
+        public static void ListPrevousContacts(string call, ListView listView)
+        {
+            MainWorker.FillContactList(listView, Enumerable.Reverse(QSOList.QSOlist).Where(q => q.fldCall == call));
+        }
+
+        // Every contact whose call contains the text, newest first.
+        public static void ListPrevousContactsIncludingPartials(string part, ListView listView)
+        {
+            MainWorker.FillContactList(listView, Enumerable.Reverse(QSOList.QSOlist).Where(q => q.fldCall.Contains(part)));
+        }
     }
 }

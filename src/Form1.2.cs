@@ -39,19 +39,10 @@ namespace ZalleDor
                 this.txtEntryMode.Text = Variables.currentMode;
             }
 
-            // Only the exact mode "CW" gets the three-digit 599. Every other mode, digital modes
-            // included, gets the two-digit 59. This does not use the configurable RST defaults
-            // that the RSTR Enter handler uses.
-            if (Variables.currentMode == "CW")
-            {
-                this.txtEntryRSTR.Text = "599";
-                this.txtEntryRSTS.Text = "599";
-            }
-            else
-            {
-                this.txtEntryRSTR.Text = "59";
-                this.txtEntryRSTS.Text = "59";
-            }
+            // The mode family's default report, as the RST Enter handlers give.
+            string rst = RigInterface.PH_CWorDig(Variables.currentMode) == "CW" ? Variables.RSTDefaultCW : RigInterface.PH_CWorDig(Variables.currentMode) == "PH" ? Variables.RSTDefaultPH : Variables.RSTDefaultDIG;
+            this.txtEntryRSTR.Text = rst;
+            this.txtEntryRSTS.Text = rst;
 
             DateTime thisTime = DateTime.UtcNow;
             this.txtEntryDate.Text = thisTime.ToString("yyyy/MM/dd");
