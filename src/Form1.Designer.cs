@@ -214,6 +214,7 @@ namespace ZalleDor
             this.txtEntryCountryWorked.Bounds = new Rectangle(439, 46, 130, 22);
             this.txtEntryCountryWorked.Name = "txtEntryCountryWorked";
             this.txtEntryCountryWorked.TextChanged += this.txtEntryCountryWorked_TextChanged;
+            this.txtEntryCountryWorked.KeyPress += this.ThisFormTxtEntryKeypressGeneric;
             this.txtEntryPrefix.Bounds = new Rectangle(575, 46, 60, 22);
             this.txtEntryPrefix.Name = "txtEntryPrefix";
             this.txtEntryPrefix.KeyPress += this.txtEntryPrefix_KeyPress;
@@ -235,15 +236,18 @@ namespace ZalleDor
             this.txtEntryFrequency.KeyPress += this.txtEntryFrequency_KeyPress;
             this.txtEntryDate.Bounds = new Rectangle(206, 90, 85, 22);
             this.txtEntryDate.Name = "txtEntryDate";
+            this.txtEntryDate.KeyPress += this.ThisFormTxtEntryKeypressGeneric;
             this.txtEntryTimeOn.Bounds = new Rectangle(297, 90, 55, 22);
             this.txtEntryTimeOn.Name = "txtEntryTimeOn";
             this.txtEntryTimeOn.Leave += this.txtEntryTimeOn_Leave;
+            this.txtEntryTimeOn.KeyPress += this.ThisFormTxtEntryKeypressGeneric;
             this.txtEntryPoints.Bounds = new Rectangle(358, 90, 35, 22);
             this.txtEntryPoints.Name = "txtEntryPoints";
             this.txtEntryPoints.KeyPress += this.txtEntryPoints_KeyPress;
             this.txtEntryClass.Bounds = new Rectangle(399, 90, 40, 22);
             this.txtEntryClass.Name = "txtEntryClass";
             this.txtEntryClass.Leave += this.txtEntryClass_Leave;
+            this.txtEntryClass.KeyPress += this.ThisFormTxtEntryKeypressGeneric;
             this.txtEntrySpcNum.Bounds = new Rectangle(445, 90, 80, 22);
             this.txtEntrySpcNum.Name = "txtEntrySpcNum";
             this.txtEntrySpcNum.KeyPress += this.txtEntrySpcNum_KeyPress;
@@ -251,7 +255,7 @@ namespace ZalleDor
             this.txtEntryComments.Bounds = new Rectangle(531, 90, 200, 22);
             this.txtEntryComments.Name = "txtEntryComments";
             this.txtEntryComments.KeyPress += this.txtEntryComments_KeyPress;
-            this.txtEntryCountyR.Bounds = new Rectangle(737, 90, 80, 22);
+            this.txtEntryCountyR.Bounds = new Rectangle(737, 90, 70, 22);
             this.txtEntryCountyR.Name = "txtEntryCountyR";
             this.txtEntryCountyR.KeyPress += this.txtEntryCountyR_KeyPress;
             this.lblNew.Bounds = new Rectangle(520, 30, 40, 15);
@@ -513,7 +517,7 @@ namespace ZalleDor
             this.tmrTCPCheckRequest.Enabled = true;
             this.tmrTCPCheckRequest.Tick += this.tmrTCPCheckRequest_Tick;
             // Captions of the entry boxes.
-            foreach (var caption in new[] {new { Text = "RST S", X = 134, Y = 30, W = 45 }, new { Text = "RST R", X = 185, Y = 30, W = 45 }, new { Text = "Name", X = 333, Y = 30, W = 100 }, new { Text = "Country", X = 439, Y = 30, W = 130 }, new { Text = "Prefix", X = 575, Y = 30, W = 60 }, new { Text = "Cont", X = 641, Y = 30, W = 40 }, new { Text = "ITU", X = 687, Y = 30, W = 40 }, new { Text = "Band", X = 8, Y = 74, W = 45 }, new { Text = "Mode", X = 59, Y = 74, W = 55 }, new { Text = "Freq", X = 120, Y = 74, W = 80 }, new { Text = "Date", X = 206, Y = 74, W = 85 }, new { Text = "Time", X = 297, Y = 74, W = 55 }, new { Text = "Pts", X = 358, Y = 74, W = 35 }, new { Text = "Class", X = 399, Y = 74, W = 40 }, new { Text = "SPC/Num", X = 445, Y = 74, W = 80 }, new { Text = "Comments", X = 531, Y = 74, W = 200 }, new { Text = "County", X = 737, Y = 74, W = 80 }})
+            foreach (var caption in new[] {new { Text = "RST S", X = 134, Y = 30, W = 45 }, new { Text = "RST R", X = 185, Y = 30, W = 45 }, new { Text = "Name", X = 333, Y = 30, W = 100 }, new { Text = "Country", X = 439, Y = 30, W = 130 }, new { Text = "Prefix", X = 575, Y = 30, W = 60 }, new { Text = "Cont", X = 641, Y = 30, W = 40 }, new { Text = "ITU", X = 687, Y = 30, W = 40 }, new { Text = "Band", X = 8, Y = 74, W = 45 }, new { Text = "Mode", X = 59, Y = 74, W = 55 }, new { Text = "Freq", X = 120, Y = 74, W = 80 }, new { Text = "Date", X = 206, Y = 74, W = 85 }, new { Text = "Time", X = 297, Y = 74, W = 55 }, new { Text = "Pts", X = 358, Y = 74, W = 35 }, new { Text = "Class", X = 399, Y = 74, W = 40 }, new { Text = "SPC/Num", X = 445, Y = 74, W = 80 }, new { Text = "Comments", X = 531, Y = 74, W = 200 }, new { Text = "County", X = 737, Y = 74, W = 70 }})
             {
                 this.Controls.Add(new Label { Text = caption.Text, Bounds = new Rectangle(caption.X, caption.Y, caption.W, 15) });
             }

@@ -87,7 +87,7 @@ namespace ZalleDor.Tests
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => !(f is Form1));
                 if (dialog != null && dialog.Visible)
                 {
                     timer.Stop();
