@@ -710,17 +710,16 @@ namespace ZalleDor
             // so calling this again does not double-count.
             for (x = 0; x <= QSOList.QSOlist.Count - 1; x++)
             {
-                // A contact adds its country and CQ zone only if its ITU zone is filled in, even
-                // though the ITU zone itself is not passed on.
-                if (QSOList.QSOlist[x].fldITUZone != null)
+                // A contact adds its country and CQ zone when both are filled in, as when it is logged.
+                if (QSOList.QSOlist[x].fldCountryWorked != null && QSOList.QSOlist[x].fldCQZone != null)
                 {
-                    if (QSOList.QSOlist[x].fldITUZone.Length > 0)
+                    if (QSOList.QSOlist[x].fldCountryWorked.Length > 0 && QSOList.QSOlist[x].fldCQZone.Length > 0)
                     {
                         OtherMultiplierLists.AddToList(QSOList.QSOlist[x].fldBand, QSOList.QSOlist[x].fldCountryWorked, QSOList.QSOlist[x].fldCQZone);
                     }
                 }
-                // fldState is read without a null check here, unlike fldITUZone above, so every
-                // stored contact must have a non-null state.
+                // fldState is read without a null check here, unlike the country and zone above, so
+                // every stored contact must have a non-null state.
                 if (QSOList.QSOlist[x].fldState.Length > 0)
                 {
                     // AK and HI are never added as state multipliers. Those contacts still count
@@ -756,82 +755,72 @@ namespace ZalleDor
         {
             if (qso.fldCountryWorked != null && qso.fldCountryWorked.Length > 0 && qso.fldCQZone != null && qso.fldCQZone.Length > 0)
             {
-                // Only the band currently selected is updated, not the band stored on the contact,
-                // so a contact logged while the band selection differs lands in the wrong list.
-                if (Variables.currentBand == "160")
+                // The contact is filed under its own band, whichever band is selected.
+                if (qso.fldBand == "160")
                 {
-                    OtherMultiplierLists.AddSingleToList(Variables.currentBand, qso.fldCountryWorked, this, lstCountryWorked160, qso.fldCQZone);
+                    OtherMultiplierLists.AddSingleToList(qso.fldBand, qso.fldCountryWorked, this, lstCountryWorked160, qso.fldCQZone);
                     if (qso.fldState.Length > 0)
                     {
                         if (qso.fldState != "AK" && qso.fldState != "HI")
                         {
-                            OtherMultiplierLists.AddSingleToList(Variables.currentBand, qso.fldState, this, lstCountryWorked160, "");
+                            OtherMultiplierLists.AddSingleToList(qso.fldBand, qso.fldState, this, lstCountryWorked160, "");
                         }
                     }
                     FormFunctions.SetTextToControl(this, lbl160, "160 = " + lstCountryWorked160.Items.Count.ToString() + " / " + OtherMultiplierLists.OtherMultipliersSections160.Count.ToString(), 0, true);
                 }
-                if (Variables.currentBand == "80")
+                if (qso.fldBand == "80")
                 {
-                    OtherMultiplierLists.AddSingleToList(Variables.currentBand, qso.fldCountryWorked, this, lstCountryWorked80, qso.fldCQZone);
+                    OtherMultiplierLists.AddSingleToList(qso.fldBand, qso.fldCountryWorked, this, lstCountryWorked80, qso.fldCQZone);
                     if (qso.fldState.Length > 0)
                     {
                         if (qso.fldState != "AK" && qso.fldState != "HI")
                         {
-                            OtherMultiplierLists.AddSingleToList(Variables.currentBand, qso.fldState, this, lstCountryWorked80, "");
+                            OtherMultiplierLists.AddSingleToList(qso.fldBand, qso.fldState, this, lstCountryWorked80, "");
                         }
                     }
                     FormFunctions.SetTextToControl(this, lbl80, "80 = " + lstCountryWorked80.Items.Count.ToString() + " / " + OtherMultiplierLists.OtherMultipliersSections80.Count.ToString(), 0, true);
                 }
-                if (Variables.currentBand == "40")
+                if (qso.fldBand == "40")
                 {
-                    OtherMultiplierLists.AddSingleToList(Variables.currentBand, qso.fldCountryWorked, this, lstCountryWorked40, qso.fldCQZone);
+                    OtherMultiplierLists.AddSingleToList(qso.fldBand, qso.fldCountryWorked, this, lstCountryWorked40, qso.fldCQZone);
                     if (qso.fldState.Length > 0)
                     {
                         if (qso.fldState != "AK" && qso.fldState != "HI")
                         {
-                            OtherMultiplierLists.AddSingleToList(Variables.currentBand, qso.fldState, this, lstCountryWorked40, "");
+                            OtherMultiplierLists.AddSingleToList(qso.fldBand, qso.fldState, this, lstCountryWorked40, "");
                         }
                     }
                     FormFunctions.SetTextToControl(this, lbl40, "40 = " + lstCountryWorked40.Items.Count.ToString() + " / " + OtherMultiplierLists.OtherMultipliersSections40.Count.ToString(), 0, true);
                 }
-                if (Variables.currentBand == "20")
+                if (qso.fldBand == "20")
                 {
-                    OtherMultiplierLists.AddSingleToList(Variables.currentBand, qso.fldCountryWorked, this, lstCountryWorked20, qso.fldCQZone);
+                    OtherMultiplierLists.AddSingleToList(qso.fldBand, qso.fldCountryWorked, this, lstCountryWorked20, qso.fldCQZone);
                     if (qso.fldState.Length > 0)
                     {
                         if (qso.fldState != "AK" && qso.fldState != "HI")
                         {
-                            OtherMultiplierLists.AddSingleToList(Variables.currentBand, qso.fldState, this, lstCountryWorked20, "");
+                            OtherMultiplierLists.AddSingleToList(qso.fldBand, qso.fldState, this, lstCountryWorked20, "");
                         }
                     }
                     FormFunctions.SetTextToControl(this, lbl20, "20 = " + lstCountryWorked20.Items.Count.ToString() + " / " + OtherMultiplierLists.OtherMultipliersSections20.Count.ToString(), 0, true);
                 }
-                if (Variables.currentBand == "15")
+                if (qso.fldBand == "15")
                 {
-                    // On 15 and 10 the AK/HI test wraps the country entry as well. An AK or HI
-                    // contact on these bands adds nothing, which is stricter than on the lower
-                    // bands.
-                    if (qso.fldState != "AK" && qso.fldState != "HI")
+                    OtherMultiplierLists.AddSingleToList(qso.fldBand, qso.fldCountryWorked, this, lstCountryWorked15, qso.fldCQZone);
+                    if (qso.fldState.Length > 0 && qso.fldState != "AK" && qso.fldState != "HI")
                     {
-                        OtherMultiplierLists.AddSingleToList(Variables.currentBand, qso.fldCountryWorked, this, lstCountryWorked15, qso.fldCQZone);
-                        if (qso.fldState.Length > 0)
-                        {
-                            OtherMultiplierLists.AddSingleToList(Variables.currentBand, qso.fldState, this, lstCountryWorked15, "");
-                        }
-                        FormFunctions.SetTextToControl(this, lbl15, "15 = " + lstCountryWorked15.Items.Count.ToString() + " / " + OtherMultiplierLists.OtherMultipliersSections15.Count.ToString(), 0, true);
+                        OtherMultiplierLists.AddSingleToList(qso.fldBand, qso.fldState, this, lstCountryWorked15, "");
                     }
+                    FormFunctions.SetTextToControl(this, lbl15, "15 = " + lstCountryWorked15.Items.Count.ToString() + " / " + OtherMultiplierLists.OtherMultipliersSections15.Count.ToString(), 0, true);
                 }
-                if (Variables.currentBand == "10")
+                if (qso.fldBand == "10")
                 {
-                    if (qso.fldState != "AK" && qso.fldState != "HI")
+                    OtherMultiplierLists.AddSingleToList(qso.fldBand, qso.fldCountryWorked, this, lstCountryWorked10, qso.fldCQZone);
+                    if (qso.fldState.Length > 0 && qso.fldState != "AK" && qso.fldState != "HI")
                     {
-                        OtherMultiplierLists.AddSingleToList(Variables.currentBand, qso.fldCountryWorked, this, lstCountryWorked10, qso.fldCQZone);
-                        if (qso.fldState.Length > 0)
-                        {
-                            OtherMultiplierLists.AddSingleToList(Variables.currentBand, qso.fldState, this, lstCountryWorked10, "");
-                        }
-                        FormFunctions.SetTextToControl(this, lbl10, "10 = " + lstCountryWorked10.Items.Count.ToString() + " / " + OtherMultiplierLists.OtherMultipliersSections10.Count.ToString(), 0, true);
+                        OtherMultiplierLists.AddSingleToList(qso.fldBand, qso.fldState, this, lstCountryWorked10, "");
                     }
+                    FormFunctions.SetTextToControl(this, lbl10, "10 = " + lstCountryWorked10.Items.Count.ToString() + " / " + OtherMultiplierLists.OtherMultipliersSections10.Count.ToString(), 0, true);
                 }
             }
 
