@@ -48,8 +48,8 @@ namespace ZalleDor
             foreach (string band in Bands) Sections(band).Clear();
         }
 
-        // Returns true when the name was new on that band.
-        private static bool Add(string band, string name, string zone)
+        // Adds the name and zone once each; true when the name was new on that band.
+        public static bool AddToList(string band, string name, string zone)
         {
             if (zone.Length > 0 && !Sections(band).Contains(zone)) Sections(band).Add(zone);
             if (name.Length == 0 || Names(band).Contains(name)) return false;
@@ -57,14 +57,9 @@ namespace ZalleDor
             return true;
         }
 
-        public static void AddToList(string band, string name, string zone)
-        {
-            Add(band, name, zone);
-        }
-
         public static void AddSingleToList(string band, string name, Form form, ListBox listBox, string zone)
         {
-            if (Add(band, name, zone)) OnUI(form, () => listBox.Items.Add(name));
+            if (AddToList(band, name, zone)) OnUI(form, () => listBox.Items.Add(name));
         }
 
         public static void RefreshListboxForCurrentBand(Form form, ListBox listBox, string band)

@@ -21,7 +21,11 @@ namespace ZalleDor
                 text += (g.Key.Length > 0 ? g.Key : "(none)") + ": " + g.Count() + "\r\n";
             }
             txtStats = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill, Font = new Font(FontFamily.GenericMonospace, 10F), Text = text };
+            Button btnClose = new Button { Text = "Close", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
             Controls.Add(txtStats);
+            Controls.Add(btnClose);
+            CancelButton = btnClose;
+            ActiveControl = btnClose;
         }
     }
 }
