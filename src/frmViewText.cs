@@ -15,7 +15,10 @@ namespace ZalleDor
             Text = title.Trim();
             ClientSize = new Size(600, 500);
             txtView = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = wordWrap, Dock = DockStyle.Fill, Font = new Font(FontFamily.GenericMonospace, 9F), Text = text };
+            Button btnClose = new Button { Text = "Close", Dock = DockStyle.Bottom, DialogResult = DialogResult.Cancel };
             Controls.Add(txtView);
+            Controls.Add(btnClose);
+            CancelButton = btnClose;
         }
     }
 }
