@@ -22,24 +22,23 @@ public partial class Form1 : Form
     private void StartDXSpots()
     {
         MainWorker.telnetWorker.lvDXSpot = lvDXSpot;
-        MainWorker.telnetWorker.Spots.Clear();
         spotOnEntryDisableWhenRunningAFrequencyToolStripMenuItem.Checked = MainWorker.GetSetting("SpotOnEntry", false);
         jumpToNextSpotOnEntryDisableWhenRunningAFrequencyToolStripMenuItem.Checked = MainWorker.GetSetting("JumpToNextSpotOnEntry", false);
     }
 
     private void AfterContactLoggedDX(VariablesQSORecord qso)
     {
-        if (MainWorker.GetSetting("SpotOnEntry", false)) MainWorker.SpotContact(qso, lblDialogue);
+        if (MainWorker.GetSetting("SpotOnEntry", false)) MainWorker.SpotLast(lblDialogue);
         if (MainWorker.GetSetting("JumpToNextSpotOnEntry", false))
         {
-            // The next spot up the band, or the lowest when none is higher.
+            // The next spot up the band, else the lowest.
             double.TryParse(qso.fldFrequency, out double mhz);
             TelnetWorker.Spot next = MainWorker.telnetWorker.Spots.Where(s => s.Band == Variables.currentBand && s.Call != qso.fldCall).OrderBy(s => s.MHz <= mhz ? s.MHz + 1000 : s.MHz).FirstOrDefault();
             if (next != null) SelectSpot(next);
         }
     }
 
-    // Selects the spot's row in lvDXSpot and loads it as a click does.
+    // Loads a spot as a click on its lvDXSpot row does.
     internal void SelectSpot(TelnetWorker.Spot spot)
     {
         foreach (ListViewItem item in lvDXSpot.Items) item.Selected = item.Tag == spot;

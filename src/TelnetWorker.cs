@@ -7,7 +7,6 @@ using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
-using FENVIDEX_RTTY_Logger;
 
 namespace ZalleDor;
 
@@ -19,13 +18,13 @@ public class TelnetWorker
     public List<Spot> Spots = new List<Spot>();     // oldest first
     public event Action SpotAdded;
     private Regex spotLine = new Regex(@"DX de \S+?:\s*([\d.]+)\s+(\S+)\s*(.*?)\s*(\d{4})Z");
-    public ListView lvDXSpot;     // Form1's, set on load
+    public ListView lvDXSpot;
     private TcpClient client;
     private StreamWriter writer;
     private int keepAliveCounter;
 
     public bool TelnetEnabled() => MainWorker.GetSetting("TelnetEnabled", false);
-    public int TelnetDXDataSource() => 0;     // the telnet cluster is the only source
+    public int TelnetDXDataSource() => 0;     // telnet only
     public bool TelnetKeepAliveEnabled() => MainWorker.GetSetting("TelnetKeepAliveMinutes", 0) > 0;
 
     public void IncrementKeepAliveCounter()
@@ -74,7 +73,7 @@ public class TelnetWorker
     private void AddSpot(Match m)
     {
         double mhz = double.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture) / 1000;
-        Spot s = new Spot { Time = m.Groups[4].Value, Call = m.Groups[2].Value.ToUpper(), MHz = mhz, Comment = m.Groups[3].Value, Band = BandSectionStateLookup.BandFromFrequency(mhz.ToString()) };
+        Spot s = new Spot { Time = m.Groups[4].Value, Call = m.Groups[2].Value.ToUpper(), MHz = mhz, Comment = m.Groups[3].Value, Band = FENVIDEX_RTTY_Logger.BandSectionStateLookup.BandFromFrequency(mhz.ToString()) };
         s.Zone = CountryList.Lookup(s.Call)?.CQZone ?? "";
         Spots.Add(s);
         lvDXSpot.Items.Insert(0, Row(s));
@@ -84,7 +83,7 @@ public class TelnetWorker
 
     public static ListViewItem Row(Spot s) => new ListViewItem(new[] { s.Time, s.Call, s.MHz.ToString("N5"), s.Comment }) { Tag = s };
 
-    // A window's spot list, refilled from pick() as spots arrive.
+    // A window's spot list, refilled as spots arrive.
     public ListView SpotList(Form owner, Func<IEnumerable<Spot>> pick)
     {
         ListView lv = new ListView { Dock = DockStyle.Fill, View = View.Details, FullRowSelect = true };
@@ -93,7 +92,6 @@ public class TelnetWorker
         fill();
         SpotAdded += fill;
         owner.FormClosed += (s, e) => SpotAdded -= fill;
-        owner.Activated += (s, e) => fill();
         owner.Controls.Add(lv);
         return lv;
     }

@@ -5,16 +5,14 @@ using System.Windows.Forms;
 
 namespace ZalleDor;
 
-// The current band's spots by frequency, the latest of each call. A click fills the boxes.
+// The current band's spots by frequency; a click fills the boxes.
 public class frmBandMap : Form
 {
-    public ListView lvMap;
-
     public frmBandMap(TextBox txtEntryCall, TextBox txtEntryFrequency, TextBox txtEntryDate, TextBox txtEntryTimeOn, TextBox txtEntryBand, TextBox txtEntryMode, TextBox txtEntryNameR, TextBox txtEntryComments, TextBox txtEntryState, TextBox txtEntryCountyR)
     {
         ClientSize = new Size(420, 500);
         Text = "Band Map";
-        lvMap = MainWorker.telnetWorker.SpotList(this, () => MainWorker.telnetWorker.Spots.Where(s => s.Band == Variables.currentBand).GroupBy(s => s.Call).Select(g => g.Last()).OrderBy(s => s.MHz));
+        ListView lvMap = MainWorker.telnetWorker.SpotList(this, () => MainWorker.telnetWorker.Spots.Where(s => s.Band == Variables.currentBand).GroupBy(s => s.Call).Select(g => g.Last()).OrderBy(s => s.MHz));
         lvMap.Click += (s, e) =>
         {
             TelnetWorker.Spot spot = (TelnetWorker.Spot)lvMap.SelectedItems[0].Tag;

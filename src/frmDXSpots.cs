@@ -4,17 +4,14 @@ using System.Windows.Forms;
 
 namespace ZalleDor;
 
-// The spot list, large; a click loads the spot as a click on the main list does.
+// The spot list, large; a click acts as on lvDXSpot.
 public class frmDXSpots : Form
 {
-    public ListView lvSpots;
-
     public frmDXSpots(Form1 main)
     {
         Text = "DX Spots";
-        ClientSize = new Size(700, 500);
-        lvSpots = MainWorker.telnetWorker.SpotList(this, () => MainWorker.telnetWorker.Spots.AsEnumerable().Reverse());
-        lvSpots.Font = new Font(Font.FontFamily, 14);
+        ClientSize = new Size(700, 700);
+        ListView lvSpots = MainWorker.telnetWorker.SpotList(this, () => MainWorker.telnetWorker.Spots.AsEnumerable().Reverse());
         lvSpots.Click += (s, e) => main.SelectSpot((TelnetWorker.Spot)lvSpots.SelectedItems[0].Tag);
     }
 }

@@ -10,7 +10,7 @@ public class frmDXSpottingGraph2 : Form
 {
     public frmDXSpottingGraph2()
     {
-        Text = "DX Spots by Band";
+        Text = "Spots by Band";
         ClientSize = new Size(480, 300);
         ResizeRedraw = true;
         Action redraw = Invalidate;

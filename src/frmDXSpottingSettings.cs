@@ -18,9 +18,7 @@ public class frmDXSpottingSettings : Form
         Text = "DX Spotting";
         ClientSize = new Size(280, 320);
         AcceptButton = btnOK;
-        FlowLayoutPanel p = new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown };
-        p.Controls.AddRange(new Control[] { chkEnabled, new Label { Text = "Host" }, txtHost, new Label { Text = "Port" }, txtPort, new Label { Text = "Keep-alive minutes (0 = off)", AutoSize = true }, txtKeepAlive, chkBandMap, chkSpotsForm, chkGraph, btnOK });
-        Controls.Add(p);
+        Controls.Add(new FlowLayoutPanel { Dock = DockStyle.Fill, FlowDirection = FlowDirection.TopDown, Controls = { chkEnabled, new Label { Text = "Host" }, txtHost, new Label { Text = "Port" }, txtPort, new Label { Text = "Keep-alive minutes (0 = off)", AutoSize = true }, txtKeepAlive, chkBandMap, chkSpotsForm, chkGraph, btnOK } });
         btnOK.Click += (s, e) =>
         {
             MainWorker.SetSetting("TelnetEnabled", chkEnabled.Checked);

@@ -1,6 +1,5 @@
-// Stands in for a DX cluster (telnet spot server), which can't be had here. It asks each
-// connection on a loopback port for a call and sends every "DX <kHz> <call> <comment>" line
-// that any connection sends to all connections as a "DX de" spot.
+// Stands in for a DX cluster, which can't be had here: asks each loopback connection for a call
+// and sends every "DX <kHz> <call> <comment>" line to all connections as a "DX de" spot.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -19,11 +18,10 @@ public class DXClusterServer
 
     public static void Run(int port)
     {
-        Console.WriteLine("DX cluster on 127.0.0.1:" + Start(port).Port);
+        Console.WriteLine("DX cluster on port " + Start(port).Port);
         Thread.Sleep(Timeout.Infinite);
     }
 
-    // Port 0 takes a free port.
     public static DXClusterServer Start(int port)
     {
         DXClusterServer server = new DXClusterServer { listener = new TcpListener(IPAddress.Loopback, port) };
