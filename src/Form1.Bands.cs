@@ -30,6 +30,7 @@ namespace ZalleDor
             CheckForNewLabelStateDisplay();
             CheckForNew2LabelDisplay();
             ColorSectionsWorkedOnLoad();
+            MainWorker.ColorNeededSpotZones();
             if (MainWorker.ListCurrentBandOnly) MainWorker.ListCallsInMainList(this, listView1, -1);
             MainWorker.SaveSettings();
         }
