@@ -1,12 +1,16 @@
-// SKELETON: replaced by its area's work.
-using System;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace ZalleDor
 {
     public static partial class MainWorker
     {
-        public static void SecondFieldEntry(Form form, TextBox txtEntryCall, Label lblDialogue, Label lblPossibleDuplicates, Label lblSmallDialogue) { }
+        // Entering the RST box in CW sends the call and the exchange.
+        public static void SecondFieldEntry(Form form, TextBox txtEntryCall, Label lblDialogue, Label lblPossibleDuplicates, Label lblSmallDialogue)
+        {
+            if (Variables.currentMode == "CW" && CW.KeyingOption != 0 && txtEntryCall.TextLength > 0)
+            {
+                CW.Send(CW.Message(2, txtEntryCall.Text), lblSmallDialogue);
+            }
+        }
     }
 }
