@@ -5,22 +5,20 @@ namespace ZalleDor
 {
     public partial class Form1 : Form
     {
-        // The CW mini window's repeat box: CQ now, then tmrWinkeyStatus waits for the keyer to go
-        // idle and starts LooptimerDelay.
+        // CQ; tmrWinkeyStatus waits for the keyer to go idle, then starts LooptimerDelay.
         internal void StartCQRepeat()
         {
             CW.Send(CW.Message(1, ""), lblSmallDialogue);
             tmrWinkeyStatus.Enabled = true;
         }
 
-        // The frequency window tuned the radio: the band change when the band changed, and the mode.
-        internal void RigTuned(bool bandChanged)
+        // The frequency window tuned the radio: show band, mode and frequency.
+        internal void RigTuned(double mhz)
         {
-            if (bandChanged)
-            {
-                mnuBandChangeActions();
-            }
-            FormFunctions.SetTextToControl(this, lblMode, Variables.currentMode, 0, true);
+            mnuBandChangeActions();
+            txtEntryBand.Text = Variables.currentBand;
+            lblMode.Text = txtEntryMode.Text = Variables.currentMode;
+            txtEntryFrequency.Text = mhz.ToString("N5");
         }
 
         private void LooptimerDelay_Tick(object sender, EventArgs e)

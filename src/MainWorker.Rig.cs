@@ -7,7 +7,7 @@ namespace ZalleDor
         // Entering the RST box in CW sends the call and the exchange.
         public static void SecondFieldEntry(Form form, TextBox txtEntryCall, Label lblDialogue, Label lblPossibleDuplicates, Label lblSmallDialogue)
         {
-            if (Variables.currentMode == "CW" && CW.KeyingOption != 0 && txtEntryCall.TextLength > 0)
+            if (Variables.currentMode == "CW" && txtEntryCall.TextLength > 0)
             {
                 CW.Send(CW.Message(2, txtEntryCall.Text), lblSmallDialogue);
             }

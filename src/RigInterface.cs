@@ -2,23 +2,17 @@ using System;
 
 namespace ZalleDor
 {
-    /// <summary>
-    /// The radio: its frequency for the label, tuning, and the band plan's mode for a frequency.
-    /// </summary>
+    // The radio: frequency, tuning, and the band plan's modes.
     public static class RigInterface
     {
-        // Band plan, MHz: start of CW, start of RTTY/digital, start of phone, top of the band.
+        // MHz, a band a row: start of CW, RTTY/digital, phone; top.
         private static readonly double[,] BandPlan =
         {
-            { 1.800, 1.838, 1.843, 2.000 },      //160
-            { 3.500, 3.570, 3.600, 4.000 },      //80
-            { 7.000, 7.040, 7.100, 7.300 },      //40
-            { 14.000, 14.070, 14.150, 14.350 },  //20
-            { 21.000, 21.070, 21.200, 21.450 },  //15
-            { 28.000, 28.070, 28.300, 29.700 },  //10
+            { 1.8, 1.838, 1.843, 2.0 }, { 3.5, 3.57, 3.6, 4.0 }, { 7.0, 7.04, 7.1, 7.3 },
+            { 14.0, 14.07, 14.15, 14.35 }, { 21.0, 21.07, 21.2, 21.45 }, { 28.0, 28.07, 28.3, 29.7 },
         };
 
-        // The radio is polled while it is enabled in the settings; the stand-in always answers.
+        // Polled while enabled in the settings; the stand-in radio always answers.
         public static bool PollingRig
         {
             get { return MainWorker.GetSetting("RigEnabled", false); }
@@ -32,25 +26,23 @@ namespace ZalleDor
 
         public static void ChangeFrequency(double mhz, bool setMode, bool updateTelnet)
         {
-            if (!PollingRig)
+            if (PollingRig)
             {
-                return;
-            }
-            StandInRadio.Frequency = mhz;
-            if (setMode)
-            {
-                StandInRadio.Mode = DetermineMode(mhz, StandInRadio.Mode, false);
+                StandInRadio.Frequency = mhz;
+                if (setMode)
+                {
+                    StandInRadio.Mode = DetermineMode(mhz, StandInRadio.Mode, false);
+                }
             }
         }
 
-        // option is kept for the callers; the band plan alone decides.
         public static string DetermineMode(double mhz, string mode, bool option)
         {
-            for (int band = 0; band < BandPlan.GetLength(0); band++)
+            for (int b = 0; b < 6; b++)
             {
-                if (mhz >= BandPlan[band, 0] && mhz <= BandPlan[band, 3])
+                if (mhz >= BandPlan[b, 0] && mhz <= BandPlan[b, 3])
                 {
-                    return mhz < BandPlan[band, 1] ? "CW" : mhz < BandPlan[band, 2] ? "RTTY" : "SSB";
+                    return mhz < BandPlan[b, 1] ? "CW" : mhz < BandPlan[b, 2] ? "RTTY" : "SSB";
                 }
             }
             return mode;
@@ -58,20 +50,12 @@ namespace ZalleDor
 
         public static string PH_CWorDig(string mode)
         {
-            switch (mode.ToUpper())
+            mode = mode.ToUpper();
+            if (mode == "CW")
             {
-                case "CW":
-                    return "CW";
-                case "SSB":
-                case "USB":
-                case "LSB":
-                case "AM":
-                case "FM":
-                case "PH":
-                    return "PH";
-                default:
-                    return "DIG";
+                return "CW";
             }
+            return Array.IndexOf(new[] { "SSB", "USB", "LSB", "AM", "FM", "PH" }, mode) >= 0 ? "PH" : "DIG";
         }
     }
 }

@@ -1,18 +1,11 @@
 namespace ZalleDor
 {
-    /// <summary>
-    /// The Winkey keyer (here its stand-in). WKStatus is 0 while it is idle.
-    /// </summary>
+    // The Winkey keyer (its stand-in here): 0 while idle.
     public static class Winkey
     {
         public static int WKStatus
         {
             get { return StandInKeyer.Busy ? 1 : 0; }
-        }
-
-        public static void Send(string text, int wpm)
-        {
-            StandInKeyer.Send(text, wpm);
         }
     }
 }

@@ -1,85 +1,57 @@
 using System;
 using System.Drawing;
-using System.Globalization;
 using System.Windows.Forms;
 
 namespace ZalleDor
 {
-    /// <summary>
-    /// Sends the CW messages: F1 CQ, F2 the exchange to the call in the call box, F3 thanks; and
-    /// repeats CQ while its repeat box is checked.
-    /// </summary>
+    // F1 CQ, F2 the exchange to the call box's call, F3 thanks; CQ repeats while Repeat is checked.
     public class frmCWMini : Form
     {
-        public CheckBox chkKeying = new CheckBox { Text = "Keying on" };
-        public CheckBox chkRepeat = new CheckBox { Text = "Repeat CQ, s:" };
-        public TextBox txtDelay = new TextBox();
-        public CheckBox chkShowOnStart = new CheckBox { Text = "Show on start" };
-        private TextBox txtEntryCall;
-        private Label lblSmallDialogue;
+        public CheckBox chkKeying = new CheckBox { Bounds = new Rectangle(10, 40, 120, 24), Text = "Keying on", Checked = CW.KeyingOption != 0 };
+        public CheckBox chkShowOnStart = new CheckBox { Bounds = new Rectangle(140, 40, 120, 24), Text = "Show on start", Checked = CW.ShowMiniOnStartup };
+        public CheckBox chkRepeat = new CheckBox { Bounds = new Rectangle(10, 70, 120, 24), Text = "Repeat CQ, s:" };
+        public NumericUpDown nudDelay = new NumericUpDown { Bounds = new Rectangle(140, 72, 60, 20), DecimalPlaces = 1, Minimum = 0.1M, Value = (decimal)CW.RepeatDelay };
 
         public frmCWMini(TextBox txtEntryCall, Label lblSmallDialogue)
         {
-            this.txtEntryCall = txtEntryCall;
-            this.lblSmallDialogue = lblSmallDialogue;
+            Form1 form = (Form1)txtEntryCall.FindForm();
             Text = "CW";
             FormBorderStyle = FormBorderStyle.FixedToolWindow;
-            ClientSize = new Size(270, 100);
-            Form owner = txtEntryCall.FindForm();
             StartPosition = FormStartPosition.Manual;
-            Location = new Point(owner.Left + 940, owner.Top + 530);
+            Bounds = new Rectangle(form.Left + 940, form.Top + 530, 280, 125);
             KeyPreview = true;
-            string[] captions = { "F1 CQ", "F2 Exch", "F3 TU" };
+            Action<int> send = n => CW.Send(CW.Message(n, txtEntryCall.Text), lblSmallDialogue);
             for (int n = 1; n <= 3; n++)
             {
                 int message = n;
-                Button button = new Button { Text = captions[n - 1], Bounds = new Rectangle(10 + (n - 1) * 85, 8, 80, 26) };
-                button.Click += (s, e) => SendMessage(message);
+                Button button = new Button { Text = new[] { "F1 CQ", "F2 Exch", "F3 TU" }[n - 1], Bounds = new Rectangle(n * 85 - 75, 8, 80, 26) };
+                button.Click += (s, e) => send(message);
                 Controls.Add(button);
             }
-            chkKeying.Bounds = new Rectangle(10, 40, 120, 24);
-            chkKeying.Checked = CW.KeyingOption != 0;
+            KeyDown += (s, e) =>
+            {
+                if (e.KeyCode >= Keys.F1 && e.KeyCode <= Keys.F3)
+                {
+                    send(e.KeyCode - Keys.F1 + 1);
+                }
+            };
             chkKeying.CheckedChanged += (s, e) => CW.KeyingOption = chkKeying.Checked ? 3 : 0;
-            chkShowOnStart.Bounds = new Rectangle(140, 40, 120, 24);
-            chkShowOnStart.Checked = CW.ShowMiniOnStartup;
             chkShowOnStart.CheckedChanged += (s, e) =>
             {
                 CW.ShowMiniOnStartup = chkShowOnStart.Checked;
                 MainWorker.SaveSettings();
             };
-            chkRepeat.Bounds = new Rectangle(10, 70, 120, 24);
-            chkRepeat.CheckedChanged += chkRepeat_CheckedChanged;
-            txtDelay.Bounds = new Rectangle(140, 72, 50, 20);
-            txtDelay.Text = CW.RepeatDelay.ToString(CultureInfo.InvariantCulture);
-            Controls.AddRange(new Control[] { chkKeying, chkShowOnStart, chkRepeat, txtDelay });
-            KeyDown += (s, e) =>
+            chkRepeat.CheckedChanged += (s, e) =>
             {
-                if (e.KeyCode >= Keys.F1 && e.KeyCode <= Keys.F3)
+                CW.RepeatDelay = (double)nudDelay.Value;
+                CW.RepeatOn = chkRepeat.Checked;
+                if (CW.RepeatOn)
                 {
-                    SendMessage(e.KeyCode - Keys.F1 + 1);
-                    e.Handled = true;
+                    form.StartCQRepeat();
                 }
             };
             FormClosed += (s, e) => CW.RepeatOn = false;
-        }
-
-        private void SendMessage(int message)
-        {
-            CW.Send(CW.Message(message, txtEntryCall.Text), lblSmallDialogue);
-        }
-
-        private void chkRepeat_CheckedChanged(object sender, EventArgs e)
-        {
-            CW.RepeatOn = chkRepeat.Checked;
-            double delay;
-            if (double.TryParse(txtDelay.Text, NumberStyles.Float, CultureInfo.InvariantCulture, out delay) && delay >= 0.1)
-            {
-                CW.RepeatDelay = delay;
-            }
-            if (CW.RepeatOn)
-            {
-                ((Form1)txtEntryCall.FindForm()).StartCQRepeat();
-            }
+            Controls.AddRange(new Control[] { chkKeying, chkShowOnStart, chkRepeat, nudDelay });
         }
     }
 }

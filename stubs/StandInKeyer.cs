@@ -8,14 +8,13 @@ namespace ZalleDor
     public static class StandInKeyer
     {
         public static List<string> Sent = new List<string>();
-        private static DateTime busyUntil = DateTime.MinValue;
+        private static DateTime busyUntil;
 
-        // PARIS timing: a dot unit is 1200/wpm ms; a character with its spacing is about 10 units.
+        // PARIS timing: 1200/wpm ms a dot unit, about 10 units a character with its spacing.
         public static void Send(string text, int wpm)
         {
             Sent.Add(text);
-            DateTime start = busyUntil > DateTime.Now ? busyUntil : DateTime.Now;
-            busyUntil = start.AddMilliseconds(text.Length * 10 * 1200.0 / wpm);
+            busyUntil = (Busy ? busyUntil : DateTime.Now).AddMilliseconds(text.Length * 12000.0 / wpm);
         }
 
         public static bool Busy

@@ -61,13 +61,13 @@ namespace ZalleDor.Tests
             try
             {
                 CW.KeyingOption = 3;
-                CW.Speed = 100;
-                MainWorker.SetSetting("CWMessageCQ", "CQ {MYCALL}");
+                MainWorker.SetSetting("CWSpeed", 100);
+                MainWorker.SetSetting("CWMessage1", "CQ {MYCALL}");
                 Variables.userCall = "K1AB";
                 frmCWMini mini = new frmCWMini(TestApp.Get<TextBox>(form, "txtEntryCall"), TestApp.Get<Label>(form, "lblSmallDialogue"));
                 mini.Owner = form;
                 mini.Show();
-                mini.txtDelay.Text = "0.2";
+                mini.nudDelay.Value = 0.2M;
                 StandInKeyer.Sent.Clear();
                 mini.chkRepeat.Checked = true;
                 Assert.Equal(new[] { "CQ K1AB" }, StandInKeyer.Sent);
