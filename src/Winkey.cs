@@ -1,12 +1,11 @@
-// SKELETON: replaced by its area's work.
-using System;
-using System.Drawing;
-using System.Windows.Forms;
-
 namespace ZalleDor
 {
+    // The Winkey keyer (its stand-in here): 0 while idle.
     public static class Winkey
     {
-        public static int WKStatus = 0;
+        public static int WKStatus
+        {
+            get { return StandInKeyer.Busy ? 1 : 0; }
+        }
     }
 }
