@@ -1,14 +1,29 @@
-// SKELETON: replaced by its area's work.
 using System;
-using System.Drawing;
-using System.Windows.Forms;
+using System.Globalization;
+using System.Linq;
+using ZalleDor;
 
 namespace FENVIDEX_RTTY_Logger
 {
     public static class BandSectionStateLookup
     {
-        public static string CanadianSectionFromCall(string prefix, int option) { return ""; }
-        public static byte CheckIfStateOrProvince(string state, bool statesOnly) { return 1; }
-        public static string BandFromFrequency(string frequency) { return ""; }
+        public static string CanadianSectionFromCall(string prefix, int option)
+        {
+            return CountryList.States.FirstOrDefault(s => prefix != "" && s.Value.Prefix.Split(' ').Contains(prefix)).Key ?? "";
+        }
+
+        public static byte CheckIfStateOrProvince(string state, bool statesOnly)
+        {
+            CountryEntity s;
+            return (byte)(CountryList.States.TryGetValue(state, out s) && (!statesOnly || s.Prefix == "") ? 1 : 0);
+        }
+
+        // The contest band within a tenth of the wavelength, 300 / MHz.
+        public static string BandFromFrequency(string frequency)
+        {
+            double f;
+            double.TryParse(frequency, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
+            return "160 80 40 20 15 10".Split().FirstOrDefault(b => Math.Abs(300 / f / int.Parse(b) - 1) < 0.1) ?? "";
+        }
     }
 }

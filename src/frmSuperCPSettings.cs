@@ -1,14 +1,11 @@
-// SKELETON: replaced by its area's work.
-using System;
-using System.Drawing;
-using System.Windows.Forms;
-
 namespace ZalleDor
 {
-    public class frmSuperCPSettings : Form
+    public class frmSuperCPSettings : frmHistoryFile
     {
-        public frmSuperCPSettings()
+        public frmSuperCPSettings() : base("Super Check Partial: calls one a line", "SCPFile")
         {
+            chkSeparate.Visible = true;
+            FormClosed += (s, e) => { SuperCheckPartial.LoadSettings(); SuperCheckPartial.OpenSCPFile(); };
         }
     }
 }
