@@ -64,11 +64,12 @@ namespace ZalleDor.Tests
             };
             enter("txtEntryCountryWorked", "USA", "type a call sign");
             enter("txtEntryCall", "K1ABC", "RST received");
+            Box(form, "txtEntryCQZone").Text = "";
             enter("txtEntryRSTR", "599", "CQ zone");
             enter("txtEntryCQZone", "05", "RST sent");
             enter("txtEntryRSTS", "599", "state or province abbreviation");
-            enter("txtEntryCountryWorked", "Canada", "state or province abbreviation");
-            enter("txtEntryState", "XX", "province abbreviation as listed");
+            enter("txtEntryState", "XX", "Please enter the state abbreviation as listed");
+            enter("txtEntryCountryWorked", "Canada", "province abbreviation as listed");
 
             Action<string, string> leave = (box, text) =>
             {

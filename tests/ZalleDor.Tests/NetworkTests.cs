@@ -72,7 +72,7 @@ namespace ZalleDor.Tests
                 server.Kill();
                 Assert.True(TestApp.Pump(() => !link.ClientConnectionStatus()));
                 foreach (string box in new[] { "Call", "RSTR", "RSTS", "CQZone" })
-                    TestApp.Get<Control>(form, "txtEntry" + box).Text = box == "Call" ? "W1AW" : "05";
+                    TestApp.Get<Control>(form, "txtEntry" + box).Text = box == "Call" ? "JA1B" : "25";
                 Assert.Contains(TestApp.AnswerMessageBoxes(() => Assert.False((bool)TestApp.Call(form, "PreLogCheck"))), text => text.Contains("TCP Server Connection Lost"));
             }
             finally
