@@ -1,0 +1,16 @@
+// Stand-in for the online chat service behind the Juliet window, which can't be had here. It
+// takes the JSON request that the window builds and answers, in JSON, that the service is not
+// available here.
+using Newtonsoft.Json.Linq;
+
+namespace ZalleDor
+{
+    public static class ChatService
+    {
+        public static string Ask(string requestJson)
+        {
+            string question = (string)JObject.Parse(requestJson)["question"];
+            return new JObject { ["answer"] = "The chat service is not available here, so \"" + question + "\" can't be answered." }.ToString();
+        }
+    }
+}
