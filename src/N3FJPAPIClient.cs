@@ -7,46 +7,26 @@ using System.Windows.Forms;
 
 namespace ZalleDor
 {
-    // Talks to a peer logging program over TCP (frmN3FJPTCP sets the keys API*), one line a
-    // command; the peer answers each line with <RESPONSE>TRUE</RESPONSE> or FALSE.
-    // <CMD><ADDDIRECT><EXCLUDEDUPES>flag</EXCLUDEDUPES><fldCall>..</fldCall>..</CMD> adds a contact;
-    // <CMD><CHECKLOG><FIELD>COUNTRYWORKED</FIELD><VALUE>Japan</VALUE></CMD> asks if the log has one.
+    // Talks to the API peer (frmN3FJPTCP) over TCP, a line a command; it answers each TRUE or FALSE.
     public static class N3FJPAPIClient
     {
         public static void AddDirect(string flag)
         {
-            if (!MainWorker.GetSetting("APIEnabled", false))
+            if (MainWorker.GetSetting("APIEnabled", false))
             {
-                return;
-            }
-            string[] lines = QSOList.QSOlist.Select(qso => "<CMD><ADDDIRECT>" + Tag("EXCLUDEDUPES", flag) +
-                string.Concat(typeof(VariablesQSORecord).GetFields().Select(f => Tag(f.Name, Convert.ToString(f.GetValue(qso))))) + "</CMD>").ToArray();
-            try
-            {
-                MessageBox.Show(Send(lines) + " of " + lines.Length + " contacts were added to the log of the API peer.", "Transfer via API");
-            }
-            catch (Exception e)
-            {
-                MessageBox.Show("The API peer did not answer: " + e.GetBaseException().Message, "Transfer via API");
+                string[] lines = QSOList.QSOlist.Select(qso => "<CMD><ADDDIRECT>" + Tag("EXCLUDEDUPES", flag) +
+                    string.Concat(typeof(VariablesQSORecord).GetFields().Select(f => Tag(f.Name, Convert.ToString(f.GetValue(qso))))) + "</CMD>").ToArray();
+                int added = Send(lines);
+                MessageBox.Show(added < 0 ? "The API peer did not answer." : added + " of " + lines.Length + " contacts added.", "Transfer via API");
             }
         }
 
         public static void CheckMasterFileForEntity(string entity, Label lblDialogue, string field)
         {
-            if (!MainWorker.GetSetting("APIEnabled", false) || entity.Length == 0)
+            if (MainWorker.GetSetting("APIEnabled", false) && entity.Length > 0)
             {
-                return;
-            }
-            try
-            {
-                if (Send("<CMD><CHECKLOG>" + Tag("FIELD", field) + Tag("VALUE", entity) + "</CMD>") == 0)
-                {
-                    lblDialogue.Text += "  New country: " + entity + "!";
-                }
-            }
-            catch (Exception e)
-            {
-                lblDialogue.Text += "  API peer: " + e.GetBaseException().Message;
+                int known = Send("<CMD><CHECKLOG>" + Tag("FIELD", field) + Tag("VALUE", entity) + "</CMD>");
+                lblDialogue.Text += known < 0 ? "  The API peer did not answer." : known == 0 ? "  New country: " + entity + "!" : "";
             }
         }
 
@@ -55,29 +35,26 @@ namespace ZalleDor
             return "<" + name + ">" + SecurityElement.Escape(value) + "</" + name + ">";
         }
 
-        // Sends the lines on one connection and counts the TRUE answers. Short timeouts keep a
-        // missing peer from holding up the window.
+        // Counts the TRUE answers; -1 when the peer does not answer within seconds.
         private static int Send(params string[] lines)
         {
-            using (TcpClient client = new TcpClient())
+            try
             {
-                if (!client.ConnectAsync(MainWorker.GetSetting("APIAddress", ""), MainWorker.GetSetting("APIPort", 0)).Wait(1500))
+                using (TcpClient client = new TcpClient { ReceiveTimeout = 3000, SendTimeout = 3000 })
                 {
-                    throw new TimeoutException("no connection within 1.5 seconds.");
-                }
-                client.ReceiveTimeout = client.SendTimeout = 3000;
-                StreamReader reader = new StreamReader(client.GetStream());
-                StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
-                int yes = 0;
-                foreach (string line in lines)
-                {
-                    writer.WriteLine(line);
-                    if (reader.ReadLine() == "<RESPONSE>TRUE</RESPONSE>")
+                    client.ConnectAsync(MainWorker.GetSetting("APIAddress", ""), MainWorker.GetSetting("APIPort", 0)).Wait(1500);
+                    StreamReader reader = new StreamReader(client.GetStream());
+                    StreamWriter writer = new StreamWriter(client.GetStream()) { AutoFlush = true, NewLine = "\r\n" };
+                    return lines.Count(line =>
                     {
-                        yes++;
-                    }
+                        writer.WriteLine(line);
+                        return reader.ReadLine() == "<RESPONSE>TRUE</RESPONSE>";
+                    });
                 }
-                return yes;
+            }
+            catch (Exception)
+            {
+                return -1;
             }
         }
     }

@@ -1,6 +1,5 @@
 // Stand-in for the online chat service behind the Juliet window, which can't be had here. It
-// takes the JSON request that the window builds and answers, in JSON, that the service is not
-// available here.
+// answers the window's JSON request, in JSON, that the service is not available here.
 using Newtonsoft.Json.Linq;
 
 namespace ZalleDor

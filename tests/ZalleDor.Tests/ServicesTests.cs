@@ -11,10 +11,10 @@ namespace ZalleDor.Tests
     {
         private static int FreePort()
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
             return port;
         }
 
@@ -24,7 +24,7 @@ namespace ZalleDor.Tests
         }
 
         [Fact]
-        public void MinuteTickPostsScoreOnceIntervalPassed()
+        public void ScorePostedOnceIntervalPassed()
         {
             Form1 form = TestApp.Start();
             int port = FreePort();
@@ -35,10 +35,10 @@ namespace ZalleDor.Tests
                 TestApp.OnDialog<frmWebContestUploaderOther>(d =>
                 {
                     d.chkEnabled.Checked = true;
-                    d.txtAddress.Text = "http://127.0.0.1:" + port + "/";
-                    d.txtCall.Text = "k1tst";
-                    d.txtInterval.Text = "2";
-                    d.btnOK.PerformClick();
+                    d.boxes[0].Text = "http://127.0.0.1:" + port + "/";
+                    d.boxes[1].Text = "k1tst";
+                    d.boxes[2].Text = "2";
+                    d.AcceptButton.PerformClick();
                 });
                 Do(form, "webUploadContestStatusToolStripMenuItem_Click");
                 QSOList.AddContact(new VariablesQSORecord());
@@ -48,57 +48,58 @@ namespace ZalleDor.Tests
                 tick();
                 Assert.True(TestApp.Pump(() => board.Posts.Count > 0));
                 Assert.StartsWith("call=K1TST&qsos=1&points=", board.Posts.Single());
-                board.Stop();
+                board.Listener.Close();
                 tick();
                 tick();
-                Assert.True(TestApp.Pump(() => TestApp.Get<Label>(form, "lblSmallDialogue").Text.StartsWith("Score upload failed")));
+                Assert.True(TestApp.Pump(() => WebContestStatusUploader.Status.StartsWith("Score upload failed")));
             }
             finally
             {
-                board.Stop();
+                board.Listener.Close();
                 MainWorker.SetSetting("WebUploadEnabled", false);
                 form.Close();
             }
         }
 
         [Fact]
-        public void ApiPeerGetsLogAndTellsNewEntity()
+        public void ApiPeerGetsLogTellsNewEntity()
         {
             Form1 form = TestApp.Start();
             int port = FreePort();
             ApiPeerServer peer = ApiPeerServer.Start(port);
             Label label = new Label();
-            Action<string> check = entity => N3FJPAPIClient.CheckMasterFileForEntity(entity, label, "COUNTRYWORKED");
-            Action transfer = () => Do(form, "transferViaAPIToolStripMenuItem_Click");
+            Action<string> check = e => N3FJPAPIClient.CheckMasterFileForEntity(e, label, "COUNTRYWORKED");
+            Action send = () => Do(form, "transferViaAPIToolStripMenuItem_Click");
             try
             {
                 QSOList.AddContact(new VariablesQSORecord { fldCall = "JA1ABC", fldCountryWorked = "Japan" });
                 QSOList.AddContact(new VariablesQSORecord { fldCall = "DL1<&>" });
-                // API off
-                Assert.Empty(TestApp.AnswerMessageBoxes(transfer));
+                // off
+                Assert.Empty(TestApp.AnswerMessageBoxes(send));
                 check("Kenya");
                 TestApp.OnDialog<frmN3FJPTCP>(d =>
                 {
                     d.chkEnabled.Checked = true;
-                    d.txtAddress.Text = "127.0.0.1";
-                    d.txtPort.Text = port.ToString();
-                    d.btnOK.PerformClick();
+                    d.boxes[0].Text = "127.0.0.1";
+                    d.boxes[1].Text = port.ToString();
+                    d.AcceptButton.PerformClick();
                 });
                 Do(form, "applicationProgramInterfaceAPIToolStripMenuItem_Click");
-                Assert.Single(TestApp.AnswerMessageBoxes(transfer));
-                // Sent again: dupes, kept out.
-                TestApp.AnswerMessageBoxes(transfer);
-                Assert.Equal(new[] { "JA1ABC", "DL1<&>" }, peer.Contacts.Select(c => c.fldCall));
+                Assert.Single(TestApp.AnswerMessageBoxes(send));
+                // dupes are kept out
+                TestApp.AnswerMessageBoxes(send);
+                Assert.Equal(2, peer.Contacts.Count);
+                Assert.Contains(">DL1&lt;&amp;&gt;<", peer.Contacts[1]);
                 check("Japan");
                 check("Kenya");
                 Assert.Equal("  New country: Kenya!", label.Text);
-                peer.Stop();
+                peer.Listener.Stop();
                 check("Kenya");
-                Assert.Contains("Kenya!  API peer:", label.Text);
+                Assert.EndsWith("!  The API peer did not answer.", label.Text);
             }
             finally
             {
-                peer.Stop();
+                peer.Listener.Stop();
                 MainWorker.SetSetting("APIEnabled", false);
                 form.Close();
             }
