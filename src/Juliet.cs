@@ -17,12 +17,15 @@ namespace ZalleDor
             Button ask = new Button { Text = "Ask", Bounds = new Rectangle(416, 326, 76, 25) };
             ask.Click += (s, e) =>
             {
-                JObject request = new JObject { ["question"] = txtQuestion.Text.Trim() };
-                JObject reply = JObject.Parse(ChatService.Ask(JsonConvert.SerializeObject(request)));
-                txtAnswers.AppendText("You: " + request["question"] + "\r\nJuliet: " + reply["answer"] + "\r\n\r\n");
-                txtQuestion.Clear();
+                if (txtQuestion.Text.Trim().Length > 0)
+                {
+                    JObject request = new JObject { ["question"] = txtQuestion.Text.Trim() };
+                    JObject reply = JObject.Parse(ChatService.Ask(JsonConvert.SerializeObject(request)));
+                    txtAnswers.AppendText("You: " + request["question"] + "\r\nJuliet: " + reply["answer"] + "\r\n\r\n");
+                    txtQuestion.Clear();
+                }
             };
-            Controls.AddRange(new Control[] { txtAnswers, txtQuestion, ask });
+            Controls.AddRange(new Control[] { txtQuestion, ask, txtAnswers });
             AcceptButton = ask;
             Owner = owner;
             Show();

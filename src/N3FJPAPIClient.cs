@@ -35,7 +35,7 @@ namespace ZalleDor
             return "<" + name + ">" + SecurityElement.Escape(value) + "</" + name + ">";
         }
 
-        // Counts the TRUE answers; -1 when the peer does not answer within seconds.
+        // The TRUE answers counted; -1 if the peer does not answer.
         private static int Send(params string[] lines)
         {
             try

@@ -7,7 +7,7 @@ namespace ZalleDor
         public ThirdPartyAcknowledgementsForm(Form owner) : base(
             "Newtonsoft.Json 13.0.3 - Copyright (c) 2007 James Newton-King - MIT License\r\n\r\n" +
             "Mono (runtime on Linux) - Copyright (c) .NET Foundation and Contributors - MIT License\r\n\r\n" +
-            ".NET Framework 4.8 (runtime on Windows) - Copyright (c) Microsoft Corporation - part of Windows, under its licence\r\n\r\n" +
+            ".NET Framework 4.8 (runtime on Windows) - Copyright (c) Microsoft Corporation - Windows licence terms\r\n\r\n" +
             "MIT License: Permission is hereby granted, free of charge, to any person obtaining a copy of this software and associated documentation files (the \"Software\"), " +
             "to deal in the Software without restriction, including without limitation the rights to use, copy, modify, merge, publish, distribute, sublicense, " +
             "and/or sell copies of the Software, and to permit persons to whom the Software is furnished to do so, subject to the following conditions:\r\n\r\n" +

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 
 namespace ZalleDor
 {
-    // Posts the score to a score site every few minutes when turned on (frmWebContestUploaderOther).
+    // Posts the score to a score site every few minutes when turned on.
     public static class WebContestStatusUploader
     {
         public static string ValueScore1 = "", ValueScore2 = "", ValueScore3 = "", ValueScore4 = "", Q20 = "", Q60 = "";
@@ -25,7 +25,6 @@ namespace ZalleDor
                 { "call", MainWorker.GetSetting("WebUploadCall", "").ToUpper() }, { "qsos", ValueScore1 }, { "points", ValueScore2 },
                 { "mults", ValueScore3 }, { "score", ValueScore4 }, { "q20", Q20 }, { "q60", Q60 }
             };
-            // In the background: a slow site never holds up logging.
             Task.Run(() =>
             {
                 string time = DateTime.UtcNow.ToString("HH:mm") + " UTC";

@@ -2,7 +2,7 @@ using System.Linq;
 
 namespace ZalleDor
 {
-    // The band edges (MHz) of each US licence class on the contest's bands (47 CFR 97.301, 97.305).
+    // The band edges (MHz) of each US licence class on the contest's bands (47 CFR 97.301).
     public class frmFrequencyPrivileges : frmViewText
     {
         private static readonly string[] Rows =
