@@ -1,5 +1,3 @@
-// SKELETON: replaced by its area's work.
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -7,8 +5,15 @@ namespace ZalleDor
 {
     public class frmWebContestUploaderOther : Form
     {
+        public CheckBox chkEnabled;
+        public TextBox[] boxes;
+
         public frmWebContestUploaderOther()
         {
+            chkEnabled = frmN3FJPTCP.Build(this, "Web Upload Contest Status", "WebUploadEnabled", "Post the score to the score site", out boxes,
+                "WebUploadAddress|Score site address|", "WebUploadCall|Call|" + Variables.userCall, "WebUploadInterval|Interval (minutes)|5");
+            Controls.Add(new Label { Text = WebContestStatusUploader.Status, Bounds = new Rectangle(12, 130, 230, 40) });
+            ((Button)AcceptButton).Click += (s, e) => WebContestStatusUploader.MinutesSincePost = 0;
         }
     }
 }
