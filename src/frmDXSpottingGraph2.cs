@@ -3,31 +3,32 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace ZalleDor;
-
-// The number of spots on each band, as bars.
-public class frmDXSpottingGraph2 : Form
+namespace ZalleDor
 {
-    public frmDXSpottingGraph2()
+    // The number of spots on each band, as bars.
+    public class frmDXSpottingGraph2 : Form
     {
-        Text = "Spots by Band";
-        ClientSize = new Size(480, 300);
-        ResizeRedraw = true;
-        Action redraw = Invalidate;
-        MainWorker.telnetWorker.SpotAdded += redraw;
-        FormClosed += (s, e) => MainWorker.telnetWorker.SpotAdded -= redraw;
-    }
-
-    protected override void OnPaint(PaintEventArgs e)
-    {
-        string[] bands = { "160", "80", "40", "20", "15", "10" };
-        int[] counts = bands.Select(b => MainWorker.telnetWorker.Spots.Count(s => s.Band == b)).ToArray();
-        int max = Math.Max(1, counts.Max()), w = ClientSize.Width / 6, h = ClientSize.Height - 50;
-        for (int i = 0; i < 6; i++)
+        public frmDXSpottingGraph2()
         {
-            int bar = h * counts[i] / max;
-            e.Graphics.FillRectangle(Brushes.SteelBlue, i * w + 8, 20 + h - bar, w - 16, bar);
-            e.Graphics.DrawString(bands[i] + " m: " + counts[i], Font, Brushes.Black, i * w + 8, h + 25);
+            Text = "Spots by Band";
+            ClientSize = new Size(480, 300);
+            ResizeRedraw = true;
+            Action redraw = Invalidate;
+            MainWorker.telnetWorker.SpotAdded += redraw;
+            FormClosed += (s, e) => MainWorker.telnetWorker.SpotAdded -= redraw;
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            string[] bands = { "160", "80", "40", "20", "15", "10" };
+            int[] counts = bands.Select(b => MainWorker.telnetWorker.Spots.Count(s => s.Band == b)).ToArray();
+            int max = Math.Max(1, counts.Max()), w = ClientSize.Width / 6, h = ClientSize.Height - 50;
+            for (int i = 0; i < 6; i++)
+            {
+                int bar = h * counts[i] / max;
+                e.Graphics.FillRectangle(Brushes.SteelBlue, i * w + 8, 20 + h - bar, w - 16, bar);
+                e.Graphics.DrawString(bands[i] + " m: " + counts[i], Font, Brushes.Black, i * w + 8, h + 25);
+            }
         }
     }
 }
