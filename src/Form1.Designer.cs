@@ -258,17 +258,17 @@ namespace ZalleDor
             this.txtEntryCountyR.Bounds = new Rectangle(737, 90, 70, 22);
             this.txtEntryCountyR.Name = "txtEntryCountyR";
             this.txtEntryCountyR.KeyPress += this.txtEntryCountyR_KeyPress;
-            this.lblNew.Bounds = new Rectangle(520, 30, 40, 15);
+            this.lblNew.Bounds = new Rectangle(489, 30, 40, 15);
             this.lblNew.Name = "lblNew";
             this.lblNew.Text = "NEW";
             this.lblNew.ForeColor = Color.Red;
             this.lblNew.Visible = false;
-            this.lblNewST.Bounds = new Rectangle(250, 30, 35, 15);
+            this.lblNewST.Bounds = new Rectangle(282, 30, 45, 15);
             this.lblNewST.Name = "lblNewST";
             this.lblNewST.Text = "NEW";
             this.lblNewST.ForeColor = Color.Red;
             this.lblNewST.Visible = false;
-            this.lblNew2.Bounds = new Rectangle(210, 30, 35, 15);
+            this.lblNew2.Bounds = new Rectangle(236, 30, 40, 15);
             this.lblNew2.Name = "lblNew2";
             this.lblNew2.Text = "NEW";
             this.lblNew2.ForeColor = Color.Red;
@@ -516,11 +516,6 @@ namespace ZalleDor
             this.tmrTCPCheckRequest.Interval = 2000;
             this.tmrTCPCheckRequest.Enabled = true;
             this.tmrTCPCheckRequest.Tick += this.tmrTCPCheckRequest_Tick;
-            // Captions of the entry boxes.
-            foreach (var caption in new[] {new { Text = "RST S", X = 134, Y = 30, W = 45 }, new { Text = "RST R", X = 185, Y = 30, W = 45 }, new { Text = "Name", X = 333, Y = 30, W = 100 }, new { Text = "Country", X = 439, Y = 30, W = 130 }, new { Text = "Prefix", X = 575, Y = 30, W = 60 }, new { Text = "Cont", X = 641, Y = 30, W = 40 }, new { Text = "ITU", X = 687, Y = 30, W = 40 }, new { Text = "Band", X = 8, Y = 74, W = 45 }, new { Text = "Mode", X = 59, Y = 74, W = 55 }, new { Text = "Freq", X = 120, Y = 74, W = 80 }, new { Text = "Date", X = 206, Y = 74, W = 85 }, new { Text = "Time", X = 297, Y = 74, W = 55 }, new { Text = "Pts", X = 358, Y = 74, W = 35 }, new { Text = "Class", X = 399, Y = 74, W = 40 }, new { Text = "SPC/Num", X = 445, Y = 74, W = 80 }, new { Text = "Comments", X = 531, Y = 74, W = 200 }, new { Text = "County", X = 737, Y = 74, W = 70 }})
-            {
-                this.Controls.Add(new Label { Text = caption.Text, Bounds = new Rectangle(caption.X, caption.Y, caption.W, 15) });
-            }
             // The forty CQ zone labels, lblSec01 to lblSec40, sit directly on the form.
             for (int zone = 1; zone <= 40; zone++)
             {
@@ -530,6 +525,11 @@ namespace ZalleDor
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(1270, 670);
             this.Controls.AddRange(new Control[] {this.lblEntryCall, this.txtEntryCall, this.txtEntryRSTS, this.txtEntryRSTR, this.lblEntry3, this.txtEntryCQZone, this.lblEntry4, this.txtEntryState, this.txtEntryNameR, this.txtEntryCountryWorked, this.txtEntryPrefix, this.txtEntryContinent, this.txtEntryITUz, this.txtEntryBand, this.txtEntryMode, this.txtEntryFrequency, this.txtEntryDate, this.txtEntryTimeOn, this.txtEntryPoints, this.txtEntryClass, this.txtEntrySpcNum, this.txtEntryComments, this.txtEntryCountyR, this.lblNew, this.lblNewST, this.lblNew2, this.btnLogContact, this.btnClear, this.btnSpotLast, this.btnOpTime, this.btnDelete, this.lblOperatingTime, this.lblUserFrequency, this.lblDialogue, this.lblPossibleDuplicates, this.rtbSuperCP, this.lblSmallDialogue, this.lblTimeRegular, this.lblAMPM, this.lblTimeUTC, this.label5, this.lblBand, this.lblMode, this.lblScore, this.lblQSO1, this.lblQSO2, this.lblQSO3, this.lblQSO4, this.lblQSO20, this.lblQSO60, this.lblSerialNext, this.lblUrCall, this.lblUrClass, this.lblUrSec, this.lblUrState, this.lblFormBearing, this.lblFormMiles, this.lblRecentContacts, this.radioButtonLast20, this.radioButtonAl, this.checkBox1, this.btnFind, this.label4, this.chkAnyPortionOfCall, this.listView1, this.lvDXSpot, this.lbl160, this.lstCountryWorked160, this.lbl80, this.lstCountryWorked80, this.lbl40, this.lstCountryWorked40, this.lbl20, this.lstCountryWorked20, this.lbl15, this.lstCountryWorked15, this.lbl10, this.lstCountryWorked10, this.label7});
+            // Captions of the entry boxes.
+            foreach (var caption in new[] {new { Text = "RST S", X = 134, Y = 30, W = 45 }, new { Text = "RST R", X = 185, Y = 30, W = 45 }, new { Text = "Name", X = 333, Y = 30, W = 100 }, new { Text = "Country", X = 439, Y = 30, W = 130 }, new { Text = "Prefix", X = 575, Y = 30, W = 60 }, new { Text = "Cont", X = 641, Y = 30, W = 40 }, new { Text = "ITU", X = 687, Y = 30, W = 40 }, new { Text = "Band", X = 8, Y = 74, W = 45 }, new { Text = "Mode", X = 59, Y = 74, W = 55 }, new { Text = "Freq", X = 120, Y = 74, W = 80 }, new { Text = "Date", X = 206, Y = 74, W = 85 }, new { Text = "Time", X = 297, Y = 74, W = 55 }, new { Text = "Pts", X = 358, Y = 74, W = 35 }, new { Text = "Class", X = 399, Y = 74, W = 40 }, new { Text = "SPC/Num", X = 445, Y = 74, W = 80 }, new { Text = "Comments", X = 531, Y = 74, W = 200 }, new { Text = "County", X = 737, Y = 74, W = 70 }})
+            {
+                this.Controls.Add(new Label { Text = caption.Text, Bounds = new Rectangle(caption.X, caption.Y, caption.W, 15) });
+            }
             this.Controls.Add(this.menuStrip1);
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "Form1";
