@@ -162,10 +162,9 @@ namespace ZalleDor
                         int thisInt = 0;
                         if (int.TryParse(thisPreference, out thisInt))
                         {
-                            // The stored value is applied unchanged, without undoing the scaling
-                            // applied in SaveColumnWidth. A width saved at any other screen or
-                            // form size therefore comes back in reference units, not in pixels.
-                            this.listView1.Columns[x].Width = thisInt;
+                            // SaveColumnWidth stores width * 1920 / form width; this undoes it
+                            // for the form's current width.
+                            this.listView1.Columns[x].Width = (int)Math.Round(thisInt * this.Width / 1920.0);
                         }
                     }
                 }

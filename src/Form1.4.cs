@@ -26,6 +26,11 @@ namespace ZalleDor
         {
             LoadingForm1 = true;
             MainWorker.LoadSettings();
+            fillFieldsWhenTabbingFromCallToolStripMenuItem.Checked = Variables.FillFieldsWhenTabbingFromCall;
+            listPreviousContactsToolStripMenuItem.Checked = Variables.ListPreviousMatchesOnCallTab;
+            recordRSTToolStripMenuItem.Checked = Variables.RecordRST;
+            leapOverRSTFieldToolStripMenuItem.Checked = Variables.LeapOverRSTFields;
+            leapOverRSTFieldToolStripMenuItem.Enabled = Variables.RecordRST;
             QSOList.LoadLog();
             PopulaterMasterSectionList();
             AssignLabelsAndEventsOnLoad();

@@ -84,6 +84,7 @@ namespace ZalleDor
             Variables.ShowFrequencyChangeFormOnStart = GetSetting("ShowFrequencyChangeFormOnStart", Variables.ShowFrequencyChangeFormOnStart);
             Variables.ShowSeparateDXFormOnStart = GetSetting("ShowSeparateDXFormOnStart", Variables.ShowSeparateDXFormOnStart);
             Variables.DisplayDXSpotsSumGraphOnStartUp = GetSetting("DisplayDXSpotsSumGraphOnStartUp", Variables.DisplayDXSpotsSumGraphOnStartUp);
+            ContestSecondsElapsed = GetSetting("ContestSecondsElapsed", 0);
         }
 
         public static void SaveSettings()
@@ -113,6 +114,7 @@ namespace ZalleDor
             SetSetting("ShowFrequencyChangeFormOnStart", Variables.ShowFrequencyChangeFormOnStart);
             SetSetting("ShowSeparateDXFormOnStart", Variables.ShowSeparateDXFormOnStart);
             SetSetting("DisplayDXSpotsSumGraphOnStartUp", Variables.DisplayDXSpotsSumGraphOnStartUp);
+            SetSetting("ContestSecondsElapsed", ContestSecondsElapsed);
             Settings.SaveSettingsFile(SettingsFilePath);
         }
 
