@@ -66,6 +66,7 @@ namespace ZalleDor
                     }
                 }
             }
+            form.Invalidate(true);
         }
     }
 }

@@ -6,7 +6,7 @@ namespace ZalleDor
 {
     public static partial class MainWorker
     {
-        // Operating time in seconds; saved with the settings.
+        // Op time in seconds, saved with the settings.
         public static int ContestSecondsElapsed = 0;
 
         public static void UpdateClocks(Label lblTimeRegular, Label lblAMPM, Label lblTimeUTC, Label lblDate)

@@ -6,7 +6,6 @@ namespace ZalleDor
 {
     public class frmSetup : Form
     {
-        // Call, state, CQ zone, country, continent.
         public TextBox[] txt = new TextBox[5];
         public CheckBox chkShowOnStartup;
         public Button btnOK = new Button { Text = "OK", Bounds = new Rectangle(215, 180, 75, 25) };
