@@ -1,15 +1,18 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace ZalleDor
 {
     /// <summary>
-    /// The program's shared state and the work that Form1 hands on. Each area of the program keeps
-    /// its part in a MainWorker.Area.cs file.
+    /// The program's shared state and the work that Form1 hands on.
     /// </summary>
-    public static partial class MainWorker
+    public static class MainWorker
     {
         // Settings, column layout and the log live here: the user's application data folder.
         public static string userPathSettings = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "ZalleDor");
@@ -130,5 +133,223 @@ namespace ZalleDor
             FormFunctions.SetTextToControl(form, lblRecentContacts, "Recent Contacts (" + QSOList.QSOlist.Count.ToString() + ")", 0, true);
             FormFunctions.SetTextToControl(form, lblPossibleDuplicates, "", 0, true);
         }
+
+        public static double DeductedPoints = 0;
+        public static int CCounter = 0;
+        public static int LastLoadedPrimaryKeyNumberIncrement = 0;
+        public static bool NeedToList = false;
+        public static bool ListingNow = false;
+        public static bool AllowDuplicates = false;
+        public static bool ListCurrentBandOnly = false;
+        public static double TotalScore = 0;
+
+        public static double TotalContactPoints
+        {
+            get
+            {
+                double points, total = 0;
+                foreach (VariablesQSORecord qso in QSOList.QSOlist)
+                {
+                    if (double.TryParse(qso.fldPoints, out points)) total += points;
+                }
+                return total - DeductedPoints;
+            }
+        }
+
+        /// <summary>
+        /// Lists the log newest first: the last 20 or all, as the form's radio buttons say, and
+        /// only the current band when ListCurrentBandOnly.
+        /// </summary>
+        public static void ListCallsInMainList(Form form, ListView listView, int index)
+        {
+            ListingNow = true;
+            NeedToList = false;
+            IEnumerable<VariablesQSORecord> qsos = Enumerable.Reverse(QSOList.QSOlist);
+            if (ListCurrentBandOnly)
+            {
+                qsos = qsos.Where(q => q.fldBand == Variables.currentBand);
+            }
+            Control[] last20 = form.Controls.Find("radioButtonLast20", true);
+            if (last20.Length > 0 && ((RadioButton)last20[0]).Checked)
+            {
+                qsos = qsos.Take(20);
+            }
+            FillContactList(listView, qsos);
+            Control[] heading = form.Controls.Find("lblRecentContacts", true);
+            if (heading.Length > 0)
+            {
+                heading[0].Text = "Recent Contacts (" + QSOList.QSOlist.Count + ")";
+            }
+            ListingNow = false;
+        }
+
+        // One row a contact, in the columns of the main list.
+        public static void FillContactList(ListView listView, IEnumerable<VariablesQSORecord> qsos)
+        {
+            listView.BeginUpdate();
+            listView.Items.Clear();
+            foreach (VariablesQSORecord qso in qsos)
+            {
+                listView.Items.Add(new ListViewItem(ContactColumns(qso)));
+            }
+            listView.EndUpdate();
+        }
+
+        private static string[] ContactColumns(VariablesQSORecord q)
+        {
+            return new[] { q.fldCall, q.fldBand, q.fldMode, q.fldDateStr, q.fldTimeOnStr, q.fldRSTS, q.fldRSTR, q.fldCQZone, q.fldState, q.fldCountryWorked, q.fldPoints, q.fldComputerName };
+        }
+
+        public static void CopyLastContactToClipboard()
+        {
+            if (QSOList.QSOlist.Count > 0)
+            {
+                Clipboard.SetText(string.Join(" ", ContactColumns(QSOList.QSOlist[QSOList.QSOlist.Count - 1]).Where(s => s.Length > 0)));
+            }
+        }
+
+        public static string DetermineSerialNumberSent(bool next)
+        {
+            return (QSOList.QSOlist.Count + (next ? 1 : 0)).ToString();
+        }
+
+        /// <summary>
+        /// The rules every entry path shares: a band must be chosen, and an unregistered copy
+        /// logs at most 30 contacts.
+        /// </summary>
+        public static bool PreLogCheck(TextBox txtEntryCall, Label lblDialogue, Label lblPossibleDuplicates)
+        {
+            string refusal = "";
+            if (Variables.currentBand.Length == 0)
+            {
+                refusal = "Please select your band from the menu options before logging a contact!";
+            }
+            else if (Variables.userPasswordStatus != "7.8" && QSOList.QSOlist.Count >= 30)
+            {
+                refusal = "This unregistered copy is limited to 30 contacts. Please register (File > Register) to log more.";
+            }
+            if (refusal.Length == 0)
+            {
+                return true;
+            }
+            System.Media.SystemSounds.Beep.Play();
+            lblDialogue.Text = refusal;
+            return false;
+        }
+
+        // Without the SCP window, its matches show here unless a dupe does.
+        public static void CallTab(TextBox txtEntryCall, Label lblDialogue, Label lblPossibleDuplicates, Label lblSmallDialogue)
+        {
+            string text = lblPossibleDuplicates.Text;
+            if (SuperCheckPartial.SCPEnabled && !SuperCheckPartial.showResultsOnSeperateForm && (text == "" || text.StartsWith("SCP:")))
+            {
+                lblPossibleDuplicates.Text = "SCP: " + string.Join(" ", SuperCheckPartial.Matches(txtEntryCall.Text));
+            }
+        }
+
+        public static void LabelBearingLongPath(Label lblFormBearing) => MiscellaneousFunctions.ToggleLongPath(lblFormBearing);
+
+        /// <summary>
+        /// The zone's contacts on each band, e.g. "160: 0  80: 1  40: 0  20: 2  15: 0  10: 0".
+        /// </summary>
+        public static string SectionContactTotals(string zone)
+        {
+            return string.Join("  ", OtherMultiplierLists.Bands.Select(b => b + ": " + QSOList.QSOlist.Count(q => q.fldBand == b && q.fldCQZone == zone)));
+        }
+
+        // Op time in seconds, saved with the settings.
+        public static int ContestSecondsElapsed = 0;
+
+        public static void UpdateClocks(Label lblTimeRegular, Label lblAMPM, Label lblTimeUTC, Label lblDate)
+        {
+            DateTime now = DateTime.Now;
+            lblTimeRegular.Text = now.ToString("h:mm:ss");
+            lblAMPM.Text = now.Hour < 12 ? "AM" : "PM";
+            lblTimeUTC.Text = now.ToUniversalTime().ToString("HH:mm");
+            lblDate.Text = now.ToUniversalTime().ToString("yyyy/MM/dd");
+        }
+
+        // An answer that does not parse changes nothing.
+        public static void UpdateOpTimeClockToRobotQuestion()
+        {
+            string answer = StringFunctions.FormatElapsedTime(new TimeSpan(0, 0, ContestSecondsElapsed));
+            InputBox.Display("Operating Time", "Your operating time so far (HH:MM:SS or HH:MM)?", ref answer);
+            Match m = Regex.Match(answer.Trim(), @"^(\d{1,4}):([0-5]\d)(:([0-5]\d))?$");
+            if (m.Success)
+            {
+                ContestSecondsElapsed = int.Parse(m.Groups[1].Value) * 3600 + int.Parse(m.Groups[2].Value) * 60 + (m.Groups[4].Success ? int.Parse(m.Groups[4].Value) : 0);
+            }
+        }
+
+        public static void DisplayShortcutListForm(Form form)
+        {
+            string text = string.Join("\r\n", new[]
+            {
+                "Enter: log the contact",
+                "Space, Tab: next box (Shift+Tab: back)",
+                "Esc: clear the boxes",
+                "F1 - F12: CW mini window messages; F12 ends keyboard CW",
+                "Enter or click on a spot: tune to it",
+                "Zone label: hover shows its spot, click tunes",
+                "Click a band: change to it",
+                "Click a country list: copy the country",
+                "Click op time: set it",
+                "Click the dialogue: log the contact",
+                "Click Recent Contacts: copy the last one",
+                "Double click the title: maximise, restore"
+            });
+            new frmViewText(text, "Shortcut List", true) { Owner = form }.Show();
+        }
+
+        // Entering the RST box in CW sends the call and the exchange.
+        public static void SecondFieldEntry(Form form, TextBox txtEntryCall, Label lblDialogue, Label lblPossibleDuplicates, Label lblSmallDialogue)
+        {
+            if (Variables.currentMode == "CW" && txtEntryCall.TextLength > 0)
+            {
+                CW.Send(CW.Message(2, txtEntryCall.Text), lblSmallDialogue);
+            }
+        }
+
+        public static TelnetWorker telnetWorker = new TelnetWorker();
+
+        // Sends the last contact to the cluster as "DX kHz call mode".
+        public static void SpotLast(Label lblDialogue)
+        {
+            VariablesQSORecord q = QSOList.QSOlist.LastOrDefault();
+            if (q == null || !double.TryParse(q.fldFrequency, out double mhz) || mhz <= 0)
+            {
+                lblDialogue.Text = "No contact with a frequency to spot.";
+                return;
+            }
+            string line = "DX " + (mhz * 1000).ToString("0.0", CultureInfo.InvariantCulture) + " " + q.fldCall + " " + q.fldMode;
+            lblDialogue.Text = telnetWorker.Send(line) ? "Spotted: " + line : "Not connected to a DX cluster.";
+        }
+
+        public static void ToggleSpotStationsOnEntry(Form form, Label lblDialogue, ToolStripMenuItem item) => Toggle("Spot On Entry", lblDialogue, item);
+        public static void ToggleJumpToNextDXSpotOnEntry(Form form, Label lblDialogue, ToolStripMenuItem item) => Toggle("Jump To Next Spot On Entry", lblDialogue, item);
+
+        private static void Toggle(string name, Label lblDialogue, ToolStripMenuItem item)
+        {
+            item.Checked = !GetSetting(name.Replace(" ", ""), false);
+            SetSetting(name.Replace(" ", ""), item.Checked);
+            SaveSettings();
+            lblDialogue.Text = name + (item.Checked ? " is on." : " is off.");
+        }
+
+        // Zones spotted on this band and not worked on it get the needed-spot colour.
+        public static void ColorNeededSpotZones()
+        {
+            // e.g. OtherMultipliersSections20
+            List<string> worked = (List<string>)typeof(OtherMultiplierLists).GetField("OtherMultipliersSections" + Variables.currentBand)?.GetValue(null) ?? new List<string>();
+            for (int n = 0; n < SectionCounter; n++)
+            {
+                if (!worked.Contains(lblSecAbbr[n]) && LastSpotInZone(lblSecAbbr[n]) != null)
+                {
+                    lblSecCtl[n].ForeColor = Variables.MultiplierColorNeededSpot;
+                }
+            }
+        }
+
+        public static TelnetWorker.Spot LastSpotInZone(string zone) => telnetWorker.Spots.LastOrDefault(s => s.Zone == zone && s.Band == Variables.currentBand);
     }
 }
