@@ -304,7 +304,6 @@ namespace ZalleDor
         internal void RigTuned(double mhz)
         {
             mnuBandChangeActions();
-            txtEntryBand.Text = Variables.currentBand;
             lblMode.Text = txtEntryMode.Text = Variables.currentMode;
             txtEntryFrequency.Text = mhz.ToString("N5");
         }
@@ -321,13 +320,7 @@ namespace ZalleDor
         // After a spot has set band and mode.
         private void CompletedBandMapClicking()
         {
-            ColorDXLabelHeadersForCurrentBand();
-            CheckForNewLabelDisplay();
-            CheckForNewLabelStateDisplay();
-            CheckForNew2LabelDisplay();
-            ColorSectionsWorkedOnLoad();
-            MainWorker.ColorNeededSpotZones();
-            if (MainWorker.ListCurrentBandOnly) MainWorker.ListCallsInMainList(this, listView1, -1);
+            mnuBandChangeActions();
             txtEntryCall.Focus();
         }
 

@@ -10,7 +10,7 @@ namespace ZalleDor
     /// </summary>
     public static class FormFunctions
     {
-        private static void OnUIThread(Form form, Action action)
+        public static void OnUIThread(Form form, Action action)
         {
             if (form.InvokeRequired)
             {

@@ -339,8 +339,7 @@ namespace ZalleDor
         // Zones spotted on this band and not worked on it get the needed-spot colour.
         public static void ColorNeededSpotZones()
         {
-            // e.g. OtherMultipliersSections20
-            List<string> worked = (List<string>)typeof(OtherMultiplierLists).GetField("OtherMultipliersSections" + Variables.currentBand)?.GetValue(null) ?? new List<string>();
+            List<string> worked = OtherMultiplierLists.Sections(Variables.currentBand);
             for (int n = 0; n < SectionCounter; n++)
             {
                 if (!worked.Contains(lblSecAbbr[n]) && LastSpotInZone(lblSecAbbr[n]) != null)

@@ -22,7 +22,7 @@ namespace ZalleDor
         public static List<string> OtherMultipliersSections10 = new List<string>();
         private static Dictionary<string, List<string>> names = new Dictionary<string, List<string>>();
 
-        private static List<string> Sections(string band)
+        public static List<string> Sections(string band)
         {
             switch (band)
             {
@@ -59,12 +59,12 @@ namespace ZalleDor
 
         public static void AddSingleToList(string band, string name, Form form, ListBox listBox, string zone)
         {
-            if (AddToList(band, name, zone)) OnUI(form, () => listBox.Items.Add(name));
+            if (AddToList(band, name, zone)) FormFunctions.OnUIThread(form, () => listBox.Items.Add(name));
         }
 
         public static void RefreshListboxForCurrentBand(Form form, ListBox listBox, string band)
         {
-            OnUI(form, () =>
+            FormFunctions.OnUIThread(form, () =>
             {
                 listBox.Items.Clear();
                 listBox.Items.AddRange(Names(band).ToArray());
@@ -87,7 +87,7 @@ namespace ZalleDor
             int n = Array.IndexOf(MainWorker.lblSecAbbr, zone, 0, MainWorker.SectionCounter);
             if (n < 0) return;
             Color color = Sections(Variables.currentBand).Contains(zone) ? Color.Green : form.ForeColor;
-            OnUI(form, () => MainWorker.lblSecCtl[n].ForeColor = color);
+            FormFunctions.OnUIThread(form, () => MainWorker.lblSecCtl[n].ForeColor = color);
         }
 
         private static double Points(IEnumerable<VariablesQSORecord> qsos)
@@ -117,11 +117,6 @@ namespace ZalleDor
             return BandTable() + string.Format("{0,-6}{1,8}{2,8}{3,10}{4,8}\r\n\r\n", "Total", QSOList.QSOlist.Count, points,
                 Bands.Sum(b => Names(b).Count), Bands.Sum(b => Sections(b).Count))
                 + "Multipliers: " + mults.ToString("N0") + "\r\nClaimed score: " + (points * mults).ToString("N0") + "\r\n";
-        }
-
-        private static void OnUI(Form form, Action action)
-        {
-            if (form.InvokeRequired) form.Invoke(action); else action();
         }
     }
 }
