@@ -1,8 +1,8 @@
+// Stand-in for the Winkey CW keyer (a serial-port device), which can't be had here. It takes
+// text and stays busy for as long as sending it takes at the given speed, then goes idle.
 using System;
 using System.Collections.Generic;
 
-// Stand-in for the Winkey CW keyer (a serial-port device), which can't be had here. It takes
-// text and stays busy for as long as sending it takes at the given speed, then goes idle.
 namespace ZalleDor
 {
     public static class StandInKeyer

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Windows.Forms;
-using FENVIDEX_RTTY_Logger;
 using Xunit;
 
 namespace ZalleDor.Tests
@@ -58,7 +57,7 @@ namespace ZalleDor.Tests
                 TestApp.Call(form, "lvDXSpot_Click", lv, EventArgs.Empty);
                 Assert.Equal("JA1ABC", TestApp.Get<TextBox>(form, "txtEntryCall").Text);
                 Assert.Equal("14.08500", TestApp.Get<TextBox>(form, "txtEntryFrequency").Text);
-                if (BandSectionStateLookup.BandFromFrequency("14.085") == "20") Assert.Equal("20", TestApp.Get<TextBox>(form, "txtEntryBand").Text);
+                Assert.Equal("20", TestApp.Get<TextBox>(form, "txtEntryBand").Text);
             });
         }
 

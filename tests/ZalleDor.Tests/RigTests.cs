@@ -41,6 +41,8 @@ namespace ZalleDor.Tests
                 Assert.Equal(7.025, StandInRadio.Frequency);
                 Assert.Equal("CW", StandInRadio.Mode);
                 Assert.Equal("CW", TestApp.Get<TextBox>(form, "txtEntryMode").Text);
+                Assert.Equal("40", TestApp.Get<TextBox>(form, "txtEntryBand").Text);
+                Assert.True(TestApp.Get<ToolStripMenuItem>(form, "mnuBand40").Checked);
                 Assert.Equal("7.02500", TestApp.Get<TextBox>(form, "txtEntryFrequency").Text);
                 TestApp.Call(form, "tmrSecond_Tick", null, null);
                 Label shown = TestApp.Get<Label>(form, "lblUserFrequency");
