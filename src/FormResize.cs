@@ -19,11 +19,11 @@ namespace ZalleDor
 
         public static void UserManualResizeEnd(Form form, bool scaleLocations, bool scaleSizes, bool scaleFonts, bool scaleColumns)
         {
-            // A form seen first here was laid out for its normal size.
+            // A form seen first here is laid out for its size now: the layout it shows is the
+            // designer's, already scaled to the screen's font.
             if (sizedForm != form)
             {
                 UserManualResizeBegin(form);
-                lastSize = form.RestoreBounds.Size - (form.Size - form.ClientSize);
             }
             Size size = form.ClientSize;
             if (form.WindowState == FormWindowState.Minimized || size.Width == 0 || lastSize.Width <= 0 || size == lastSize)
