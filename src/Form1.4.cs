@@ -38,6 +38,7 @@ namespace ZalleDor
             recordRSTToolStripMenuItem.Checked = Variables.RecordRST;
             leapOverRSTFieldToolStripMenuItem.Checked = Variables.LeapOverRSTFields;
             leapOverRSTFieldToolStripMenuItem.Enabled = Variables.RecordRST;
+            qSOsHrRateThisPCOnlyToolStripMenuItem.Checked = MainWorker.GetSetting("QSOsHrRateThisPCOnly", false);
             QSOList.LoadLog();
             PopulaterMasterSectionList();
             AssignLabelsAndEventsOnLoad();
@@ -272,6 +273,7 @@ namespace ZalleDor
 
         private void CloseForm1Routine()
         {
+            MainWorker.SetSetting("QSOsHrRateThisPCOnly", qSOsHrRateThisPCOnlyToolStripMenuItem.Checked);
             MainWorker.SaveSettings();
             QSOList.SaveLog();
             if (NeedToSaveColumnOrder)

@@ -19,6 +19,7 @@ namespace ZalleDor
             Controls.Add(txtView);
             Controls.Add(btnClose);
             CancelButton = btnClose;
+            Shown += (s, e) => txtView.Select(0, 0);
         }
     }
 }
