@@ -262,6 +262,7 @@ namespace ZalleDor
             CheckForNew2LabelDisplay();
             ColorSectionsWorkedOnLoad();
             MainWorker.ColorNeededSpotZones();
+            MainWorker.telnetWorker.RefreshSpotWindows();
             if (MainWorker.ListCurrentBandOnly) MainWorker.ListCallsInMainList(this, listView1, -1);
             MainWorker.SaveSettings();
         }

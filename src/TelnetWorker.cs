@@ -16,7 +16,7 @@ namespace ZalleDor
         public class Spot { public string Time, Call, Band, Comment, Zone; public double MHz; }
 
         public List<Spot> Spots = new List<Spot>();     // oldest first
-        public event Action SpotAdded;
+        public event Action SpotsChanged;
         private Regex spotLine = new Regex(@"DX de \S+?:\s*([\d.]+)\s+(\S+)\s*(.*?)\s*(\d{4})Z");
         public ListView lvDXSpot;
         private TcpClient client;
@@ -78,8 +78,11 @@ namespace ZalleDor
             Spots.Add(s);
             lvDXSpot.Items.Insert(0, Row(s));
             MainWorker.ColorNeededSpotZones();
-            SpotAdded?.Invoke();
+            SpotsChanged?.Invoke();
         }
+
+        // The spot windows show the spots again, e.g. those of a new band.
+        public void RefreshSpotWindows() => SpotsChanged?.Invoke();
 
         public static ListViewItem Row(Spot s) => new ListViewItem(new[] { s.Time, s.Call, s.MHz.ToString("N5"), s.Comment }) { Tag = s };
 
@@ -90,8 +93,8 @@ namespace ZalleDor
             foreach (string c in new[] { "Time", "Call", "Frequency", "Comment" }) lv.Columns.Add(c, 100);
             Action fill = () => { lv.Items.Clear(); lv.Items.AddRange(pick().Select(Row).ToArray()); };
             fill();
-            SpotAdded += fill;
-            owner.FormClosed += (s, e) => SpotAdded -= fill;
+            SpotsChanged += fill;
+            owner.FormClosed += (s, e) => SpotsChanged -= fill;
             owner.Controls.Add(lv);
             return lv;
         }

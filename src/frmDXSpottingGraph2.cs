@@ -14,8 +14,8 @@ namespace ZalleDor
             ClientSize = new Size(480, 300);
             ResizeRedraw = true;
             Action redraw = Invalidate;
-            MainWorker.telnetWorker.SpotAdded += redraw;
-            FormClosed += (s, e) => MainWorker.telnetWorker.SpotAdded -= redraw;
+            MainWorker.telnetWorker.SpotsChanged += redraw;
+            FormClosed += (s, e) => MainWorker.telnetWorker.SpotsChanged -= redraw;
         }
 
         protected override void OnPaint(PaintEventArgs e)

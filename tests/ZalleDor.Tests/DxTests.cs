@@ -49,8 +49,16 @@ namespace ZalleDor.Tests
             WithCluster((form, reader, writer) =>
             {
                 ListView lv = TestApp.Get<ListView>(form, "lvDXSpot");
+                TestApp.Call(form, "bandMapToolStripMenuItem_Click", null, EventArgs.Empty);
+                ListView map = Application.OpenForms.OfType<frmBandMap>().Single().Controls.OfType<ListView>().Single();
                 writer.WriteLine("DX 14085.0 ja1abc RTTY CQ");
                 Assert.True(TestApp.Pump(() => lv.Items.Count == 1));
+                // The band map shows the current band's spots, and follows a band change.
+                Assert.Single(map.Items);
+                TestApp.Call(form, "lbl40_Click", null, EventArgs.Empty);
+                Assert.Empty(map.Items);
+                TestApp.Call(form, "lbl20_Click", null, EventArgs.Empty);
+                Assert.Single(map.Items);
                 Assert.Matches(@"^\d{4} JA1ABC 14\.08500 RTTY CQ$", string.Join(" ", lv.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Select(c => c.Text)));
 
                 lv.Items[0].Selected = true;
