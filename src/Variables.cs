@@ -8,7 +8,7 @@ namespace ZalleDor
     /// </summary>
     public static class Variables
     {
-        public static string userPasswordStatus = "";          //"7.8" means registered; only the maker's check sets it
+        public static string userPasswordStatus = "";          //"7.8" means registered; nothing here sets it
 
         //station
         public static string userCall = "";

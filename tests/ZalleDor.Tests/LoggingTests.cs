@@ -89,16 +89,7 @@ namespace ZalleDor.Tests
         {
             Form1 form = TestApp.Start();
             QSOList.QSOlist.AddRange(new[] { "JA1ABC", "K1XYZ", "7J1JAB" }.Select(c => new VariablesQSORecord { fldCall = c }));
-            // The search box is a plain Form holding txtInput.
-            Timer timer = new Timer { Interval = 50, Enabled = true };
-            timer.Tick += (s, e) =>
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Controls.Find("txtInput", false).Length > 0);
-                if (box == null) return;
-                timer.Stop();
-                box.Controls["txtInput"].Text = "ja";
-                ((Button)box.AcceptButton).PerformClick();
-            };
+            TestApp.AnswerInput("ja");
             TestApp.Get<Button>(form, "btnFind").PerformClick();
             Assert.Equal(new[] { "7J1JAB", "JA1ABC" }, Listed(form));
             form.Close();

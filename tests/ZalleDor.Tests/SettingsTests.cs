@@ -18,21 +18,6 @@ namespace ZalleDor.Tests
             DarkMode.ResetLightThemeColors();
         }
 
-        // Answers the next InputBox.
-        static void AnswerInput(string answer)
-        {
-            Timer timer = new Timer { Interval = 50, Enabled = true };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Controls.ContainsKey("txtInput") && f.Visible).ToList())
-                {
-                    timer.Stop();
-                    box.Controls["txtInput"].Text = answer;
-                    box.DialogResult = DialogResult.OK;
-                }
-            };
-        }
-
         static void Click(Form1 form, string handler)
         {
             TestApp.Call(form, handler, null, EventArgs.Empty);
@@ -42,7 +27,7 @@ namespace ZalleDor.Tests
         public void OptionsAndRstDefaultLastAfterRestart()
         {
             Form1 form = TestApp.Start();
-            AnswerInput("579");
+            TestApp.AnswerInput("579");
             Click(form, "cWToolStripMenuItem_Click");
             Click(form, "leapOverRSTFieldToolStripMenuItem_Click");
             form.Close();
@@ -87,7 +72,7 @@ namespace ZalleDor.Tests
             int[] seconds = { 3723, 3723, 3723, 3723, 9000 };
             for (int n = 0; n < answers.Length; n++)
             {
-                AnswerInput(answers[n]);
+                TestApp.AnswerInput(answers[n]);
                 Click(form, "lblOperatingTime_Click");
                 Assert.Equal(seconds[n], MainWorker.ContestSecondsElapsed);
             }

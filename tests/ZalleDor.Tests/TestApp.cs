@@ -82,12 +82,12 @@ namespace ZalleDor.Tests
         /// Acts once on the first open window of type T, as a user would answer a dialog; this
         /// also works while a modal dialog runs its own message loop.
         /// </summary>
-        public static void OnDialog<T>(Action<T> act) where T : Form
+        public static void OnDialog<T>(Action<T> act, Func<T, bool> which = null) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => !(f is Form1));
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => !(f is Form1) && (which == null || which(f)));
                 if (dialog != null && dialog.Visible)
                 {
                     timer.Stop();
@@ -95,6 +95,18 @@ namespace ZalleDor.Tests
                 }
             };
             timer.Start();
+        }
+
+        /// <summary>
+        /// Answers the next InputBox (a plain Form holding txtInput) with OK.
+        /// </summary>
+        public static void AnswerInput(string answer)
+        {
+            OnDialog<Form>(box =>
+            {
+                box.Controls["txtInput"].Text = answer;
+                box.DialogResult = DialogResult.OK;
+            }, box => box.Controls.ContainsKey("txtInput"));
         }
 
         /// <summary>
