@@ -167,15 +167,21 @@ namespace ZalleDor
             }
             else
             {
-                QSOList.AddContact(qso);
-                UpdateMultiplierListsSingle(qso);
-                ColorSectionsWorkedSingle(qso.fldCQZone);
-                UpdateScoreLabels();
-                TellTCPClientsAboutFileChange();
+                AddContactToLog(qso);
                 AfterContactLoggedDX(qso);
                 MainWorker.ListCallsInMainList(this, listView1, -1);
             }
             ClearLocalAllEntryTextBoxes();
+        }
+
+        // Adds the contact to this copy's log, its multipliers and score, and tells the clients.
+        private void AddContactToLog(VariablesQSORecord qso)
+        {
+            QSOList.AddContact(qso);
+            UpdateMultiplierListsSingle(qso);
+            ColorSectionsWorkedSingle(qso.fldCQZone);
+            UpdateScoreLabels();
+            TellTCPClientsAboutFileChange();
         }
 
         // Clears and brings back the recent contacts in place of a find or previous-contacts list.
@@ -442,12 +448,8 @@ namespace ZalleDor
                 if (transaction == "ADD")
                 {
                     VariablesQSORecord qso = (VariablesQSORecord)contactSerializer.Deserialize(new StringReader(data));
-                    QSOList.AddContact(qso);
-                    UpdateMultiplierListsSingle(qso);
-                    ColorSectionsWorkedSingle(qso.fldCQZone);
-                    UpdateScoreLabels();
+                    AddContactToLog(qso);
                     MainWorker.NeedToList = true;
-                    TellTCPClientsAboutFileChange();
                 }
                 else if (transaction == "SENDLOG")
                 {
