@@ -31,9 +31,15 @@ namespace ZalleDor
             }
         }
 
-        private static IEnumerable<string[]> Lines(string file) => File.ReadAllLines(Path.Combine(Path.GetDirectoryName(typeof(CountryList).Assembly.Location), file)).Select(l => l.Split(';'));
+        private static IEnumerable<string[]> Lines(string file)
+        {
+            return File.ReadAllLines(Path.Combine(Path.GetDirectoryName(typeof(CountryList).Assembly.Location), file)).Select(l => l.Split(';'));
+        }
 
-        private static double N(string text) => double.Parse(text, CultureInfo.InvariantCulture);
+        private static double N(string text)
+        {
+            return double.Parse(text, CultureInfo.InvariantCulture);
+        }
 
         /// <summary>The entity whose prefix is the longest match for the call, or null.</summary>
         public static CountryEntity Lookup(string call)
@@ -43,7 +49,10 @@ namespace ZalleDor
             return c;
         }
 
-        public static CountryEntity Find(string name) => Entities.Find(c => c.Name == name);
+        public static CountryEntity Find(string name)
+        {
+            return Entities.Find(c => c.Name == name);
+        }
     }
 
     /// <summary>One DXCC entity of the country data.</summary>

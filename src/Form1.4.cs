@@ -359,7 +359,10 @@ namespace ZalleDor
             lvDXSpot_Click(lvDXSpot, EventArgs.Empty);
         }
 
-        private void ShowSeparateDXForm() => new frmDXSpots(this) { Owner = this }.Show();
+        private void ShowSeparateDXForm()
+        {
+            new frmDXSpots(this) { Owner = this }.Show();
+        }
 
         private void DisplaySpotOnMouseHover(string zone)
         {

@@ -247,7 +247,10 @@ namespace ZalleDor
             }
         }
 
-        public static void LabelBearingLongPath(Label lblFormBearing) => MiscellaneousFunctions.ToggleLongPath(lblFormBearing);
+        public static void LabelBearingLongPath(Label lblFormBearing)
+        {
+            MiscellaneousFunctions.ToggleLongPath(lblFormBearing);
+        }
 
         /// <summary>
         /// The zone's contacts on each band, e.g. "160: 0  80: 1  40: 0  20: 2  15: 0  10: 0".
@@ -325,8 +328,15 @@ namespace ZalleDor
             lblDialogue.Text = telnetWorker.Send(line) ? "Spotted: " + line : "Not connected to a DX cluster.";
         }
 
-        public static void ToggleSpotStationsOnEntry(Form form, Label lblDialogue, ToolStripMenuItem item) => Toggle("Spot On Entry", lblDialogue, item);
-        public static void ToggleJumpToNextDXSpotOnEntry(Form form, Label lblDialogue, ToolStripMenuItem item) => Toggle("Jump To Next Spot On Entry", lblDialogue, item);
+        public static void ToggleSpotStationsOnEntry(Form form, Label lblDialogue, ToolStripMenuItem item)
+        {
+            Toggle("Spot On Entry", lblDialogue, item);
+        }
+
+        public static void ToggleJumpToNextDXSpotOnEntry(Form form, Label lblDialogue, ToolStripMenuItem item)
+        {
+            Toggle("Jump To Next Spot On Entry", lblDialogue, item);
+        }
 
         private static void Toggle(string name, Label lblDialogue, ToolStripMenuItem item)
         {
@@ -349,6 +359,9 @@ namespace ZalleDor
             }
         }
 
-        public static TelnetWorker.Spot LastSpotInZone(string zone) => telnetWorker.Spots.LastOrDefault(s => s.Zone == zone && s.Band == Variables.currentBand);
+        public static TelnetWorker.Spot LastSpotInZone(string zone)
+        {
+            return telnetWorker.Spots.LastOrDefault(s => s.Zone == zone && s.Band == Variables.currentBand);
+        }
     }
 }

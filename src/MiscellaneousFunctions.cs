@@ -44,6 +44,9 @@ namespace ZalleDor
             MessageBox.Show("CQ WW DX RTTY Contest Log " + typeof(Variables).Assembly.GetName().Version, "About");
         }
 
-        public static string ConvertBearingToLetters(double bearing) => "N NNE NE ENE E ESE SE SSE S SSW SW WSW W WNW NW NNW".Split()[(int)Math.Round(bearing / 22.5) % 16];
+        public static string ConvertBearingToLetters(double bearing)
+        {
+            return "N NNE NE ENE E ESE SE SSE S SSW SW WSW W WNW NW NNW".Split()[(int)Math.Round(bearing / 22.5) % 16];
+        }
     }
 }

@@ -23,9 +23,20 @@ namespace ZalleDor
         private StreamWriter writer;
         private int keepAliveCounter;
 
-        public bool TelnetEnabled() => MainWorker.GetSetting("TelnetEnabled", false);
-        public int TelnetDXDataSource() => 0;     // telnet only
-        public bool TelnetKeepAliveEnabled() => MainWorker.GetSetting("TelnetKeepAliveMinutes", 0) > 0;
+        public bool TelnetEnabled()
+        {
+            return MainWorker.GetSetting("TelnetEnabled", false);
+        }
+
+        public int TelnetDXDataSource()
+        {
+            return 0;     // telnet only
+        }
+
+        public bool TelnetKeepAliveEnabled()
+        {
+            return MainWorker.GetSetting("TelnetKeepAliveMinutes", 0) > 0;
+        }
 
         public void IncrementKeepAliveCounter()
         {
@@ -82,9 +93,15 @@ namespace ZalleDor
         }
 
         // The spot windows show the spots again, e.g. those of a new band.
-        public void RefreshSpotWindows() => SpotsChanged?.Invoke();
+        public void RefreshSpotWindows()
+        {
+            SpotsChanged?.Invoke();
+        }
 
-        public static ListViewItem Row(Spot s) => new ListViewItem(new[] { s.Time, s.Call, s.MHz.ToString("N5"), s.Comment }) { Tag = s };
+        public static ListViewItem Row(Spot s)
+        {
+            return new ListViewItem(new[] { s.Time, s.Call, s.MHz.ToString("N5"), s.Comment }) { Tag = s };
+        }
 
         // A window's spot list, refilled as spots arrive.
         public ListView SpotList(Form owner, Func<IEnumerable<Spot>> pick)

@@ -30,7 +30,14 @@ namespace ZalleDor
             };
         }
 
-        private static CheckBox Check(string text, bool on) => new CheckBox { Text = text, Checked = on, AutoSize = true };
-        private static TextBox Box(string key, string value) => new TextBox { Name = key, Text = MainWorker.GetSetting(key, value) };
+        private static CheckBox Check(string text, bool on)
+        {
+            return new CheckBox { Text = text, Checked = on, AutoSize = true };
+        }
+
+        private static TextBox Box(string key, string value)
+        {
+            return new TextBox { Name = key, Text = MainWorker.GetSetting(key, value) };
+        }
     }
 }

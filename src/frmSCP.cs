@@ -22,6 +22,9 @@ namespace ZalleDor
             Follow(null, null);
         }
 
-        private void Follow(object sender, EventArgs e) => lstMatches.DataSource = SuperCheckPartial.Matches(call.Text);
+        private void Follow(object sender, EventArgs e)
+        {
+            lstMatches.DataSource = SuperCheckPartial.Matches(call.Text);
+        }
     }
 }

@@ -13,7 +13,11 @@ namespace ZalleDor
     {
         private TcpListener listener;
         private List<StreamWriter> writers = new List<StreamWriter>();
-        public int Port => ((IPEndPoint)listener.LocalEndpoint).Port;
+        public int Port
+        {
+            get { return ((IPEndPoint)listener.LocalEndpoint).Port; }
+        }
+
         public int Count { get { lock (writers) return writers.Count; } }
 
         public static void Run(int port)
