@@ -89,5 +89,44 @@ namespace ZalleDor.Tests
                 form.Close();
             }
         }
+
+        [Fact]
+        public void FrequencyWindowTunesOrRefusesAndRstEntrySendsExchangeInCW()
+        {
+            Form1 form = TestApp.Start();
+            try
+            {
+                RigInterface.PollingRig = true;
+                frmFrequencyChange change = new frmFrequencyChange(TestApp.Get<TextBox>(form, "txtEntryCall"));
+                change.Show();
+                change.txtFrequency.Text = "fourteen";
+                Assert.Single(TestApp.AnswerMessageBoxes(() => change.btnChange.PerformClick()));
+                change.txtFrequency.Text = "21.025";
+                change.btnChange.PerformClick();
+                Assert.Equal(21.025, StandInRadio.Frequency);
+                Assert.Equal("15", Variables.currentBand);
+                Assert.Equal("CW", TestApp.Get<TextBox>(form, "txtEntryMode").Text);
+                Assert.Equal("21.02500", TestApp.Get<TextBox>(form, "txtEntryFrequency").Text);
+                change.Close();
+
+                // Entering the RST box in CW with keying on sends the call and the exchange.
+                CW.KeyingOption = 3;
+                MainWorker.SetSetting("CWSpeed", 1000);
+                Variables.userCQZone = "05";
+                StandInKeyer.Sent.Clear();
+                TestApp.Get<TextBox>(form, "txtEntryCall").Text = "DL1XYZ";
+                TestApp.Call(form, "txtEntryRSTR_Enter", null, System.EventArgs.Empty);
+                Assert.Equal(new[] { "DL1XYZ 599 05" }, StandInKeyer.Sent);
+                Assert.Equal("CW: DL1XYZ 599 05", TestApp.Get<Label>(form, "lblSmallDialogue").Text);
+            }
+            finally
+            {
+                RigInterface.PollingRig = false;
+                CW.KeyingOption = 0;
+                Variables.currentMode = "RTTY";
+                Variables.userCQZone = "";
+                form.Close();
+            }
+        }
     }
 }
