@@ -102,5 +102,21 @@ namespace ZalleDor.Tests
             form = TestApp.Restart(form);
             Assert.InRange(TestApp.Get<ListView>(form, "listView1").Columns[0].Width, 129, 131);
         }
+
+        [Fact]
+        public void ResizeKeepsTheLayoutInProportion()
+        {
+            Form1 form = TestApp.Start();
+            Control dx = TestApp.Get<ListView>(form, "lvDXSpot");
+            Rectangle before = dx.Bounds;
+            // The first resize after start takes the layout as it stands.
+            Click(form, "Form1_Resize");
+            Assert.Equal(before, dx.Bounds);
+            Click(form, "Form1_ResizeBegin");
+            form.ClientSize = new Size(form.ClientSize.Width / 2, form.ClientSize.Height / 2);
+            Click(form, "Form1_ResizeEnd");
+            Assert.InRange(dx.Left, before.Left / 2 - 2, before.Left / 2 + 2);
+            Assert.InRange(dx.Height, before.Height / 2 - 2, before.Height / 2 + 2);
+        }
     }
 }
