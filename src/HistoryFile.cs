@@ -21,8 +21,9 @@ namespace FENVIDEX_RTTY_Logger
             string file = MainWorker.GetSetting("HistoryFile", "");
             if (!MainWorker.GetSetting("HistoryFileEnabled", false) || !File.Exists(file)) return;
             TextBox[] boxes = { t1, t2, t3, t4, t5, t6, t7, t8, t9, t10, t11, t12, t13, t14, t15, t16, t17 };
-            string[] header = File.ReadLines(file).First().ToLower().Replace(" ", "").Split(',');
-            string[] f = File.ReadLines(file).Select(l => l.Split(',').Select(v => v.Trim()).ToArray()).FirstOrDefault(l => call.Equals(l.ElementAtOrDefault(Array.IndexOf(header, "call")), StringComparison.OrdinalIgnoreCase));
+            string[] lines = File.ReadAllLines(file);
+            string[] header = lines.First().ToLower().Replace(" ", "").Split(',');
+            string[] f = lines.Select(l => l.Split(',').Select(v => v.Trim()).ToArray()).FirstOrDefault(l => call.Equals(l.ElementAtOrDefault(Array.IndexOf(header, "call")), StringComparison.OrdinalIgnoreCase));
             if (f == null) return;
             for (int n = 0; n < 17; n++)
             {
