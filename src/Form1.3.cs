@@ -711,6 +711,7 @@ namespace ZalleDor
         {
             if (MessageBox.Show("Are you sure that you want to reset your column order to default?", "Are You Sure?", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
             {
+                NeedToSaveColumnOrder = false;
                 if (ApplicationPath.FileExists(MainWorker.userPathSettings + "\\MainListColumnOrder.xml") == true)
                 {
                     ApplicationPath.DeleteFile(MainWorker.userPathSettings + "\\MainListColumnOrder.xml");

@@ -123,6 +123,7 @@ namespace ZalleDor
 
         private void LogTheContact()
         {
+            fileTimer_Tick(this, EventArgs.Empty);      // file share: another copy's new contacts first
             if (!PreLogCheck())
             {
                 return;
@@ -161,6 +162,7 @@ namespace ZalleDor
                 fldComputerName = Dns.GetHostName()
             };
 
+            ClearLocalAllEntryTextBoxes();
             if (NetworkLogging.TCPNetworkLogging && NetworkLogging.TCPNetworkClient)
             {
                 SendContactToServer(qso);       //the server logs it and sends the log back
@@ -171,7 +173,6 @@ namespace ZalleDor
                 AfterContactLoggedDX(qso);
                 MainWorker.ListCallsInMainList(this, listView1, -1);
             }
-            ClearLocalAllEntryTextBoxes();
         }
 
         // Adds the contact to this copy's log, its multipliers and score, and tells the clients.
@@ -342,7 +343,6 @@ namespace ZalleDor
 
         private void AfterContactLoggedDX(VariablesQSORecord qso)
         {
-            if (MainWorker.GetSetting("SpotOnEntry", false)) MainWorker.SpotLast(lblDialogue);
             if (MainWorker.GetSetting("JumpToNextSpotOnEntry", false))
             {
                 // The next spot up the band, else the lowest.
@@ -350,6 +350,7 @@ namespace ZalleDor
                 TelnetWorker.Spot next = MainWorker.telnetWorker.Spots.Where(s => s.Band == Variables.currentBand && s.Call != qso.fldCall).OrderBy(s => s.MHz <= mhz ? s.MHz + 1000 : s.MHz).FirstOrDefault();
                 if (next != null) SelectSpot(next);
             }
+            if (MainWorker.GetSetting("SpotOnEntry", false)) MainWorker.SpotLast(lblDialogue);
         }
 
         // Loads a spot as a click on its lvDXSpot row does.
@@ -373,9 +374,7 @@ namespace ZalleDor
         private void TuneToLastSpotAfterLblSectionClick(string zone)
         {
             TelnetWorker.Spot s = MainWorker.LastSpotInZone(zone);
-            if (s == null) return;
-            if (RigInterface.PollingRig) RigInterface.ChangeFrequency(s.MHz, true, false);
-            txtEntryCall.Text = s.Call;
+            if (s != null) SelectSpot(s);
         }
 
         private NetworkBandAndChat NBaC = new NetworkBandAndChat();
@@ -448,7 +447,7 @@ namespace ZalleDor
             string data = FrameField(frame, "XMLDATA");
             if (!NetworkLogging.TCPNetworkClient)
             {
-                if (transaction == "ADD")
+                if (transaction == "ADD" && (Variables.userPasswordStatus == "7.8" || QSOList.QSOlist.Count < 30))     // the limit of MainWorker.PreLogCheck
                 {
                     VariablesQSORecord qso = (VariablesQSORecord)contactSerializer.Deserialize(new StringReader(data));
                     AddContactToLog(qso);

@@ -442,6 +442,7 @@ namespace ZalleDor
             this.lstCountryWorked160.Name = "lstCountryWorked160";
             this.lstCountryWorked160.TabStop = false;
             this.lstCountryWorked160.Sorted = true;
+            this.lstCountryWorked160.IntegralHeight = false;
             this.lstCountryWorked160.Click += this.lstCountryWorked160_Click;
             this.lstCountryWorked160.SelectedIndexChanged += this.lstCountryWorked160_SelectedIndexChanged;
             this.lbl80.Bounds = new Rectangle(218, 480, 200, 18);
@@ -453,6 +454,7 @@ namespace ZalleDor
             this.lstCountryWorked80.Name = "lstCountryWorked80";
             this.lstCountryWorked80.TabStop = false;
             this.lstCountryWorked80.Sorted = true;
+            this.lstCountryWorked80.IntegralHeight = false;
             this.lstCountryWorked80.Click += this.lstCountryWorked80_Click;
             this.lbl40.Bounds = new Rectangle(428, 480, 200, 18);
             this.lbl40.Name = "lbl40";
@@ -463,6 +465,7 @@ namespace ZalleDor
             this.lstCountryWorked40.Name = "lstCountryWorked40";
             this.lstCountryWorked40.TabStop = false;
             this.lstCountryWorked40.Sorted = true;
+            this.lstCountryWorked40.IntegralHeight = false;
             this.lstCountryWorked40.Click += this.lstCountryWorked40_Click;
             this.lbl20.Bounds = new Rectangle(638, 480, 200, 18);
             this.lbl20.Name = "lbl20";
@@ -473,6 +476,7 @@ namespace ZalleDor
             this.lstCountryWorked20.Name = "lstCountryWorked20";
             this.lstCountryWorked20.TabStop = false;
             this.lstCountryWorked20.Sorted = true;
+            this.lstCountryWorked20.IntegralHeight = false;
             this.lstCountryWorked20.Click += this.lstCountryWorked20_Click;
             this.lbl15.Bounds = new Rectangle(848, 480, 200, 18);
             this.lbl15.Name = "lbl15";
@@ -483,6 +487,7 @@ namespace ZalleDor
             this.lstCountryWorked15.Name = "lstCountryWorked15";
             this.lstCountryWorked15.TabStop = false;
             this.lstCountryWorked15.Sorted = true;
+            this.lstCountryWorked15.IntegralHeight = false;
             this.lstCountryWorked15.Click += this.lstCountryWorked15_Click;
             this.lbl10.Bounds = new Rectangle(1058, 480, 200, 18);
             this.lbl10.Name = "lbl10";
@@ -493,6 +498,7 @@ namespace ZalleDor
             this.lstCountryWorked10.Name = "lstCountryWorked10";
             this.lstCountryWorked10.TabStop = false;
             this.lstCountryWorked10.Sorted = true;
+            this.lstCountryWorked10.IntegralHeight = false;
             this.lstCountryWorked10.Click += this.lstCountryWorked10_Click;
             this.label7.Bounds = new Rectangle(8, 620, 50, 18);
             this.label7.Name = "label7";
@@ -524,7 +530,7 @@ namespace ZalleDor
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(1270, 670);
-            this.Controls.AddRange(new Control[] {this.lblEntryCall, this.txtEntryCall, this.txtEntryRSTS, this.txtEntryRSTR, this.lblEntry3, this.txtEntryCQZone, this.lblEntry4, this.txtEntryState, this.txtEntryNameR, this.txtEntryCountryWorked, this.txtEntryPrefix, this.txtEntryContinent, this.txtEntryITUz, this.txtEntryBand, this.txtEntryMode, this.txtEntryFrequency, this.txtEntryDate, this.txtEntryTimeOn, this.txtEntryPoints, this.txtEntryClass, this.txtEntrySpcNum, this.txtEntryComments, this.txtEntryCountyR, this.lblNew, this.lblNewST, this.lblNew2, this.btnLogContact, this.btnClear, this.btnSpotLast, this.btnOpTime, this.btnDelete, this.lblOperatingTime, this.lblUserFrequency, this.lblDialogue, this.lblPossibleDuplicates, this.rtbSuperCP, this.lblSmallDialogue, this.lblTimeRegular, this.lblAMPM, this.lblTimeUTC, this.label5, this.lblBand, this.lblMode, this.lblScore, this.lblQSO1, this.lblQSO2, this.lblQSO3, this.lblQSO4, this.lblQSO20, this.lblQSO60, this.lblSerialNext, this.lblUrCall, this.lblUrClass, this.lblUrSec, this.lblUrState, this.lblFormBearing, this.lblFormMiles, this.lblRecentContacts, this.radioButtonLast20, this.radioButtonAl, this.checkBox1, this.btnFind, this.label4, this.chkAnyPortionOfCall, this.listView1, this.lvDXSpot, this.lbl160, this.lstCountryWorked160, this.lbl80, this.lstCountryWorked80, this.lbl40, this.lstCountryWorked40, this.lbl20, this.lstCountryWorked20, this.lbl15, this.lstCountryWorked15, this.lbl10, this.lstCountryWorked10, this.label7});
+            this.Controls.AddRange(new Control[] {this.lblEntryCall, this.txtEntryCall, this.txtEntryRSTS, this.txtEntryRSTR, this.lblNewST, this.lblNew2, this.lblEntry3, this.txtEntryCQZone, this.lblEntry4, this.txtEntryState, this.txtEntryNameR, this.txtEntryCountryWorked, this.txtEntryPrefix, this.txtEntryContinent, this.txtEntryITUz, this.txtEntryBand, this.txtEntryMode, this.txtEntryFrequency, this.txtEntryDate, this.txtEntryTimeOn, this.txtEntryPoints, this.txtEntryClass, this.txtEntrySpcNum, this.txtEntryComments, this.txtEntryCountyR, this.lblNew, this.btnLogContact, this.btnClear, this.btnSpotLast, this.btnOpTime, this.btnDelete, this.lblOperatingTime, this.lblUserFrequency, this.lblDialogue, this.lblPossibleDuplicates, this.rtbSuperCP, this.lblSmallDialogue, this.lblTimeRegular, this.lblAMPM, this.lblTimeUTC, this.label5, this.lblBand, this.lblMode, this.lblScore, this.lblQSO1, this.lblQSO2, this.lblQSO3, this.lblQSO4, this.lblQSO20, this.lblQSO60, this.lblSerialNext, this.lblUrCall, this.lblUrClass, this.lblUrSec, this.lblUrState, this.lblFormBearing, this.lblFormMiles, this.lblRecentContacts, this.radioButtonLast20, this.radioButtonAl, this.checkBox1, this.btnFind, this.label4, this.chkAnyPortionOfCall, this.listView1, this.lvDXSpot, this.lbl160, this.lstCountryWorked160, this.lbl80, this.lstCountryWorked80, this.lbl40, this.lstCountryWorked40, this.lbl20, this.lstCountryWorked20, this.lbl15, this.lstCountryWorked15, this.lbl10, this.lstCountryWorked10, this.label7});
             // Captions of the entry boxes.
             foreach (var caption in new[] {new { Text = "RST S", X = 134, Y = 30, W = 45 }, new { Text = "RST R", X = 185, Y = 30, W = 45 }, new { Text = "Name", X = 333, Y = 30, W = 100 }, new { Text = "Country", X = 439, Y = 30, W = 130 }, new { Text = "Prefix", X = 575, Y = 30, W = 60 }, new { Text = "Cont", X = 641, Y = 30, W = 40 }, new { Text = "ITU", X = 687, Y = 30, W = 40 }, new { Text = "Band", X = 8, Y = 74, W = 45 }, new { Text = "Mode", X = 59, Y = 74, W = 55 }, new { Text = "Freq", X = 120, Y = 74, W = 80 }, new { Text = "Date", X = 206, Y = 74, W = 85 }, new { Text = "Time", X = 297, Y = 74, W = 55 }, new { Text = "Pts", X = 358, Y = 74, W = 35 }, new { Text = "Class", X = 399, Y = 74, W = 40 }, new { Text = "SPC/Num", X = 445, Y = 74, W = 80 }, new { Text = "Comments", X = 531, Y = 74, W = 200 }, new { Text = "County", X = 737, Y = 74, W = 70 }})
             {

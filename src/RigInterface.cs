@@ -29,10 +29,6 @@ namespace ZalleDor
             if (PollingRig)
             {
                 StandInRadio.Frequency = mhz;
-                if (setMode)
-                {
-                    StandInRadio.Mode = DetermineMode(mhz, StandInRadio.Mode, false);
-                }
             }
         }
 

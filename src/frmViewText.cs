@@ -15,7 +15,8 @@ namespace ZalleDor
             Text = title.Trim();
             ClientSize = new Size(600, 500);
             txtView = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = wordWrap, Dock = DockStyle.Fill, Font = new Font(FontFamily.GenericMonospace, 9F), Text = text };
-            Button btnClose = new Button { Text = "Close", Dock = DockStyle.Bottom, DialogResult = DialogResult.Cancel };
+            Button btnClose = new Button { Text = "Close", Dock = DockStyle.Bottom };
+            btnClose.Click += (s, e) => Close();
             Controls.Add(txtView);
             Controls.Add(btnClose);
             CancelButton = btnClose;

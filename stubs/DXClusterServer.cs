@@ -34,12 +34,6 @@ namespace ZalleDor
             return server;
         }
 
-        public void Stop()
-        {
-            listener.Stop();
-            lock (writers) writers.ForEach(w => w.Dispose());
-        }
-
         private void Accept(IAsyncResult result)
         {
             TcpClient client;

@@ -85,6 +85,13 @@ namespace ZalleDor.Tests
             Assert.NotEqual(Color.Green, z.ForeColor);
             TestApp.Call(f, "SectionMouseHover", z, EventArgs.Empty);
             Assert.EndsWith("160: 0  80: 0  40: 0  20: 1  15: 0  10: 0", G<Label>(f, "lblPossibleDuplicates").Text);
+            // A new zone and a new state show NEW where it can be seen, over their captions.
+            G<TextBox>(f, "txtEntryCQZone").Text = "25";
+            G<TextBox>(f, "txtEntryState").Text = "CT";
+            foreach (Label isNew in new[] { G<Label>(f, "lblNew2"), G<Label>(f, "lblNewST") })
+            {
+                Assert.Same(isNew, f.GetChildAtPoint(isNew.Location + new Size(2, 2)));
+            }
             f.Close();
         }
     }

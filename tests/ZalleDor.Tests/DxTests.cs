@@ -39,7 +39,6 @@ namespace ZalleDor.Tests
                 QSOList.QSOlist.Clear();
                 MainWorker.telnetWorker.Spots.Clear();
                 other.Close();
-                server.Stop();
             }
         }
 
@@ -85,6 +84,17 @@ namespace ZalleDor.Tests
                 while (!(line = reader.ReadLine()).Contains("DX de")) { }
                 Assert.Matches(@"DX de K1TEST:\s+14080\.0\s+DL1XYZ\s+RTTY\s+\d{4}Z$", line);
 
+                // With both toggles on, a logged contact is spotted and the next spot up the band loaded.
+                writer.WriteLine("DX 14090.0 lu1aa RTTY");
+                Assert.True(TestApp.Pump(() => MainWorker.telnetWorker.Spots.Count == 2));
+                MainWorker.SetSetting("SpotOnEntry", true);
+                MainWorker.SetSetting("JumpToNextSpotOnEntry", true);
+                string[] entry = "Call JA1ABC RSTS 599 RSTR 599 CQZone 25 Frequency 14.08000".Split();
+                for (int n = 0; n < entry.Length; n += 2) TestApp.Get<TextBox>(form, "txtEntry" + entry[n]).Text = entry[n + 1];
+                TestApp.Key(form, "txtEntryCall", '\r');
+                Assert.Equal("LU1AA 14.09000", TestApp.Get<TextBox>(form, "txtEntryCall").Text + " " + TestApp.Get<TextBox>(form, "txtEntryFrequency").Text);
+                Assert.Equal("Spotted: DX 14080.0 JA1ABC RTTY", dialogue.Text);
+
                 MainWorker.SetSetting("TelnetEnabled", false);
                 MainWorker.telnetWorker.OpenTelnet();
                 MainWorker.SpotLast(dialogue);
@@ -102,7 +112,9 @@ namespace ZalleDor.Tests
                 foreach (string s in new[] { "K1ABC 20 05", "JA1ABC 20 25", "VK2ABC 40 30" })
                 {
                     string[] p = s.Split(' ');
-                    MainWorker.telnetWorker.Spots.Add(new TelnetWorker.Spot { Call = p[0], Band = p[1], Zone = p[2], MHz = 14.08 });
+                    TelnetWorker.Spot spot = new TelnetWorker.Spot { Call = p[0], Band = p[1], Zone = p[2], MHz = 14.08 };
+                    MainWorker.telnetWorker.Spots.Add(spot);
+                    TestApp.Get<ListView>(form, "lvDXSpot").Items.Add(TelnetWorker.Row(spot));
                 }
                 TestApp.Call(form, "CompletedBandMapClicking");
                 Label zone25 = MainWorker.lblSecCtl[24];
@@ -114,7 +126,7 @@ namespace ZalleDor.Tests
                 TestApp.Call(form, "SectionMouseHover", zone25, EventArgs.Empty);
                 Assert.Contains("Spot: JA1ABC 14.08000", TestApp.Get<Label>(form, "lblPossibleDuplicates").Text);
                 TestApp.Call(form, "SectionMouseClick", zone25, EventArgs.Empty);
-                Assert.Equal("JA1ABC", TestApp.Get<TextBox>(form, "txtEntryCall").Text);
+                Assert.Equal("JA1ABC 14.08000", TestApp.Get<TextBox>(form, "txtEntryCall").Text + " " + TestApp.Get<TextBox>(form, "txtEntryFrequency").Text);
             }
             finally
             {

@@ -1,6 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using System.Xml.Serialization;
 using Xunit;
 
 namespace ZalleDor.Tests
@@ -110,6 +112,11 @@ namespace ZalleDor.Tests
                 LogByKeys(form, "JA1ABC");
                 Assert.Equal(30, QSOList.QSOlist.Count);
                 Assert.Contains("limited to 30", Dialogue(form));
+                // A TCP server refuses a client's contact by the same rule.
+                StringWriter xml = new StringWriter();
+                new XmlSerializer(typeof(VariablesQSORecord)).Serialize(xml, new VariablesQSORecord { fldCall = "K1ZZ" });
+                TestApp.Call(form, "NetworkFrameReceived", "<TRANSACTION>ADD</TRANSACTION><XMLDATA>" + xml + "</XMLDATA>", null);
+                Assert.Equal(30, QSOList.QSOlist.Count);
 
                 Variables.currentBand = "";
                 QSOList.QSOlist.Clear();

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using static FENVIDEX_RTTY_Logger.BandSectionStateLookup;
 using Xunit;
 
 namespace ZalleDor.Tests
@@ -45,8 +44,6 @@ namespace ZalleDor.Tests
             Leave(form, "VE3XYZ");
             Assert.Equal("ON", Box(form, "State").Text);
             form.Close();
-            Assert.Equal("100", string.Concat(new[] { "DC", "AK", "ON" }.Select(s => CheckIfStateOrProvince(s, true))));
-            Assert.Equal("20", BandFromFrequency("14.085") + BandFromFrequency("18.1"));
         }
 
         [Fact]

@@ -18,6 +18,11 @@ namespace ZalleDor.Tests
         {
             Form1 form = TestApp.Start();
             Action tick = () => TestApp.Call(form, "fileTimer_Tick", null, EventArgs.Empty);
+            Action<string> otherCopyLogs = call =>
+            {
+                using (var file = File.Create(QSOList.LogFilePath))
+                    new XmlSerializer(typeof(List<VariablesQSORecord>)).Serialize(file, new List<VariablesQSORecord>(QSOList.QSOlist) { new VariablesQSORecord { fldCall = call } });
+            };
             try
             {
                 QSOList.AddContact(new VariablesQSORecord { fldCall = "K1AA" });
@@ -27,10 +32,16 @@ namespace ZalleDor.Tests
                 File.WriteAllText(QSOList.LogFilePath, "<ArrayOf");
                 tick();
                 Assert.Equal("kept", QSOList.QSOlist[0].fldComments);
-                using (var file = File.Create(QSOList.LogFilePath))
-                    new XmlSerializer(typeof(List<VariablesQSORecord>)).Serialize(file, new List<VariablesQSORecord>(QSOList.QSOlist) { new VariablesQSORecord { fldCall = "DL1ZZ" } });
+                otherCopyLogs("DL1ZZ");
                 tick();
                 Assert.Equal(new[] { "K1AA", "DL1ZZ" }, QSOList.QSOlist.Select(q => q.fldCall));
+                // A contact logged before the next tick keeps the other copy's new one.
+                otherCopyLogs("VK2ZZ");
+                foreach (string box in new[] { "Call", "RSTS", "RSTR", "CQZone" })
+                    TestApp.Get<Control>(form, "txtEntry" + box).Text = box == "Call" ? "JA1B" : "25";
+                TestApp.Key(form, "txtEntryCall", '\r');
+                QSOList.LoadLog();
+                Assert.Equal(new[] { "K1AA", "DL1ZZ", "VK2ZZ", "JA1B" }, QSOList.QSOlist.Select(q => q.fldCall));
             }
             finally
             {

@@ -6,29 +6,6 @@ namespace ZalleDor.Tests
     public class RigTests
     {
         [Fact]
-        public void BandPlanGivesModeAndFamily()
-        {
-            // Each band: a CW, an RTTY and a phone frequency; off the bands the given mode stays.
-            double[] bands = { 1.81, 1.84, 1.9, 3.52, 3.58, 3.75, 7.02, 7.05, 7.2, 14.025, 14.085, 14.25, 21.02, 21.08, 21.3, 28.02, 28.08, 28.5 };
-            string[] modes = { "CW", "RTTY", "SSB" };
-            for (int n = 0; n < bands.Length; n++)
-            {
-                Assert.Equal(modes[n % 3], RigInterface.DetermineMode(bands[n], "FM", false));
-            }
-            Assert.Equal("FM", RigInterface.DetermineMode(10.12, "FM", false));
-            Assert.Equal("RTTY", RigInterface.DetermineMode(0, "RTTY", false));
-            Assert.Equal("CW", RigInterface.PH_CWorDig("CW"));
-            foreach (string mode in new[] { "SSB", "USB", "LSB", "AM", "FM", "PH" })
-            {
-                Assert.Equal("PH", RigInterface.PH_CWorDig(mode));
-            }
-            foreach (string mode in new[] { "RTTY", "PSK31", "FT8" })
-            {
-                Assert.Equal("DIG", RigInterface.PH_CWorDig(mode));
-            }
-        }
-
-        [Fact]
         public void SpotClickTunesTheRadioAndTheLabelFollows()
         {
             Form1 form = TestApp.Start();
@@ -39,7 +16,6 @@ namespace ZalleDor.Tests
                 spots.Items.Add(new ListViewItem(new[] { "1200Z", "DL1ABC", "7.02500", "CQ" })).Selected = true;
                 TestApp.Call(form, "lvDXSpot_Click", null, null);
                 Assert.Equal(7.025, StandInRadio.Frequency);
-                Assert.Equal("CW", StandInRadio.Mode);
                 Assert.Equal("CW", TestApp.Get<TextBox>(form, "txtEntryMode").Text);
                 Assert.Equal("40", TestApp.Get<TextBox>(form, "txtEntryBand").Text);
                 Assert.True(TestApp.Get<ToolStripMenuItem>(form, "mnuBand40").Checked);

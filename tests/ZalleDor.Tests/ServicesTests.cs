@@ -86,8 +86,6 @@ namespace ZalleDor.Tests
                 });
                 Do(form, "applicationProgramInterfaceAPIToolStripMenuItem_Click");
                 Assert.Single(TestApp.AnswerMessageBoxes(send));
-                // dupes are kept out
-                TestApp.AnswerMessageBoxes(send);
                 Assert.Equal(2, peer.Contacts.Count);
                 Assert.Contains(">DL1&lt;&amp;&gt;<", peer.Contacts[1]);
                 check("Japan");

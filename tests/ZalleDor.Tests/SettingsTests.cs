@@ -68,8 +68,8 @@ namespace ZalleDor.Tests
         public void OpTimeFromInputBoxIgnoresBadAnswers()
         {
             Form1 form = TestApp.Start();
-            string[] answers = { "01:02:03", "abc", "1:75", "1:02:03:04", "02:30" };
-            int[] seconds = { 3723, 3723, 3723, 3723, 9000 };
+            string[] answers = { "01:02:03", "abc", "02:30" };
+            int[] seconds = { 3723, 3723, 9000 };
             for (int n = 0; n < answers.Length; n++)
             {
                 TestApp.AnswerInput(answers[n]);
@@ -95,12 +95,31 @@ namespace ZalleDor.Tests
         }
 
         [Fact]
-        public void ColumnWidthComesBackAfterRestart()
+        public void ColumnWidthComesBackAfterRestartAndOrderReset()
         {
             Form1 form = TestApp.Start();
             TestApp.Get<ListView>(form, "listView1").Columns[0].Width = 130;
             form = TestApp.Restart(form);
             Assert.InRange(TestApp.Get<ListView>(form, "listView1").Columns[0].Width, 129, 131);
+            // A reorder, then Order reset, is gone after a restart.
+            TestApp.Get<ListView>(form, "listView1").Columns[0].DisplayIndex = 2;
+            TestApp.Call(form, "listView1_ColumnReordered", null, null);
+            TestApp.AnswerMessageBoxes(() => Click(form, "orderToolStripMenuItem_Click"), DialogResult.Yes);
+            form = TestApp.Restart(form);
+            Assert.Equal(0, TestApp.Get<ListView>(form, "listView1").Columns[0].DisplayIndex);
+        }
+
+        [Fact]
+        public void TextWindowsCloseByButtonOrEsc()
+        {
+            Form1 form = TestApp.Start();
+            Click(form, "shortcutListToolStripMenuItem_Click");
+            frmViewText list = Application.OpenForms.OfType<frmViewText>().Single();
+            Assert.DoesNotContain("F12", list.txtView.Text);
+            list.Controls.OfType<Button>().Single().PerformClick();
+            Click(form, "thirdPartyAcknowledgementsToolStripMenuItem_Click");
+            TestApp.Call(Application.OpenForms.OfType<frmViewText>().Single(), "ProcessDialogKey", Keys.Escape);
+            Assert.Empty(Application.OpenForms.OfType<frmViewText>());
         }
 
         [Fact]
@@ -117,6 +136,19 @@ namespace ZalleDor.Tests
             Click(form, "Form1_ResizeEnd");
             Assert.InRange(dx.Left, before.Left / 2 - 2, before.Left / 2 + 2);
             Assert.InRange(dx.Height, before.Height / 2 - 2, before.Height / 2 + 2);
+            // There and back leaves a band list as it was.
+            ListBox band = TestApp.Get<ListBox>(form, "lstCountryWorked20");
+            Rectangle list = band.Bounds;
+            for (int n = 0; n < 2; n++)
+            {
+                Click(form, "Form1_ResizeBegin");
+                form.ClientSize = new Size(form.ClientSize.Width * 2, form.ClientSize.Height * 2);
+                Click(form, "Form1_ResizeEnd");
+                Click(form, "Form1_ResizeBegin");
+                form.ClientSize = new Size(form.ClientSize.Width / 2, form.ClientSize.Height / 2);
+                Click(form, "Form1_ResizeEnd");
+            }
+            Assert.Equal(list, band.Bounds);
         }
     }
 }

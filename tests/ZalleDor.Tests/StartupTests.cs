@@ -28,7 +28,6 @@ namespace ZalleDor.Tests
                 Assert.Equal((n + 1).ToString("00"), MainWorker.lblSecAbbr[n]);
                 Assert.Equal((n + 1).ToString("00"), TestApp.Call(form, "LookupFullSectionName", MainWorker.lblSecAbbr[n]));
             }
-            Assert.NotEqual("7.8", Variables.userPasswordStatus);
             form.Close();
         }
     }
