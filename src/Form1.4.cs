@@ -447,7 +447,7 @@ namespace ZalleDor
             string data = FrameField(frame, "XMLDATA");
             if (!NetworkLogging.TCPNetworkClient)
             {
-                if (transaction == "ADD" && (Variables.userPasswordStatus == "7.8" || QSOList.QSOlist.Count < 30))     // the limit of MainWorker.PreLogCheck
+                if (transaction == "ADD" && !MainWorker.UnregisteredLimitReached)
                 {
                     VariablesQSORecord qso = (VariablesQSORecord)contactSerializer.Deserialize(new StringReader(data));
                     AddContactToLog(qso);

@@ -213,6 +213,12 @@ namespace ZalleDor
             return (QSOList.QSOlist.Count + (next ? 1 : 0)).ToString();
         }
 
+        // An unregistered copy logs at most 30 contacts, on every path.
+        public static bool UnregisteredLimitReached
+        {
+            get { return Variables.userPasswordStatus != "7.8" && QSOList.QSOlist.Count >= 30; }
+        }
+
         /// <summary>
         /// The rules every entry path shares: a band must be chosen, and an unregistered copy
         /// logs at most 30 contacts.
@@ -224,7 +230,7 @@ namespace ZalleDor
             {
                 refusal = "Please select your band from the menu options before logging a contact!";
             }
-            else if (Variables.userPasswordStatus != "7.8" && QSOList.QSOlist.Count >= 30)
+            else if (UnregisteredLimitReached)
             {
                 refusal = "This unregistered copy is limited to 30 contacts. Please register (File > Register) to log more.";
             }

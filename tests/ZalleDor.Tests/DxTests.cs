@@ -89,8 +89,7 @@ namespace ZalleDor.Tests
                 Assert.True(TestApp.Pump(() => MainWorker.telnetWorker.Spots.Count == 2));
                 MainWorker.SetSetting("SpotOnEntry", true);
                 MainWorker.SetSetting("JumpToNextSpotOnEntry", true);
-                string[] entry = "Call JA1ABC RSTS 599 RSTR 599 CQZone 25 Frequency 14.08000".Split();
-                for (int n = 0; n < entry.Length; n += 2) TestApp.Get<TextBox>(form, "txtEntry" + entry[n]).Text = entry[n + 1];
+                TestApp.Fill(form, "Call JA1ABC RSTS 599 RSTR 599 CQZone 25 Frequency 14.08000");
                 TestApp.Key(form, "txtEntryCall", '\r');
                 Assert.Equal("LU1AA 14.09000", TestApp.Get<TextBox>(form, "txtEntryCall").Text + " " + TestApp.Get<TextBox>(form, "txtEntryFrequency").Text);
                 Assert.Equal("Spotted: DX 14080.0 JA1ABC RTTY", dialogue.Text);

@@ -37,8 +37,7 @@ namespace ZalleDor.Tests
                 Assert.Equal(new[] { "K1AA", "DL1ZZ" }, QSOList.QSOlist.Select(q => q.fldCall));
                 // A contact logged before the next tick keeps the other copy's new one.
                 otherCopyLogs("VK2ZZ");
-                foreach (string box in new[] { "Call", "RSTS", "RSTR", "CQZone" })
-                    TestApp.Get<Control>(form, "txtEntry" + box).Text = box == "Call" ? "JA1B" : "25";
+                TestApp.Fill(form, "Call JA1B RSTS 25 RSTR 25 CQZone 25");
                 TestApp.Key(form, "txtEntryCall", '\r');
                 QSOList.LoadLog();
                 Assert.Equal(new[] { "K1AA", "DL1ZZ", "VK2ZZ", "JA1B" }, QSOList.QSOlist.Select(q => q.fldCall));
@@ -82,8 +81,7 @@ namespace ZalleDor.Tests
 
                 server.Kill();
                 Assert.True(TestApp.Pump(() => !link.ClientConnectionStatus()));
-                foreach (string box in new[] { "Call", "RSTR", "RSTS", "CQZone" })
-                    TestApp.Get<Control>(form, "txtEntry" + box).Text = box == "Call" ? "JA1B" : "25";
+                TestApp.Fill(form, "Call JA1B RSTS 25 RSTR 25 CQZone 25");
                 Assert.Contains(TestApp.AnswerMessageBoxes(() => Assert.False((bool)TestApp.Call(form, "PreLogCheck"))), text => text.Contains("TCP Server Connection Lost"));
             }
             finally

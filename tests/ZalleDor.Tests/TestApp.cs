@@ -149,6 +149,18 @@ namespace ZalleDor.Tests
         }
 
         /// <summary>
+        /// Fills entry boxes from pairs of box and text, e.g. "Call JA1B CQZone 25".
+        /// </summary>
+        public static void Fill(Form1 form, string boxesAndTexts)
+        {
+            string[] p = boxesAndTexts.Split();
+            for (int n = 0; n < p.Length; n += 2)
+            {
+                Get<TextBox>(form, "txtEntry" + p[n]).Text = p[n + 1];
+            }
+        }
+
+        /// <summary>
         /// Types text into a box key by key, through the box's own KeyPress handlers.
         /// </summary>
         public static void Type(Form1 form, string boxName, string text)
