@@ -46,7 +46,8 @@ namespace ZalleDor.Tests
                 tick();
                 Assert.False(TestApp.Pump(() => board.Posts.Count > 0, 1000));
                 tick();
-                Assert.True(TestApp.Pump(() => board.Posts.Count > 0));
+                // The first post has its answer before the board closes, so its status comes first.
+                Assert.True(TestApp.Pump(() => WebContestStatusUploader.Status.StartsWith("Score posted")));
                 Assert.StartsWith("call=K1TST&qsos=1&points=", board.Posts.Single());
                 board.Listener.Close();
                 tick();
