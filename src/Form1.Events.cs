@@ -128,8 +128,8 @@ namespace ZalleDor
                 // form's share of the working area. Example: on a 1280-wide working area with the
                 // form at 640 px, referenceWidth = 1.5 and currentPercentage = 0.5, so a 100 px
                 // column is stored as 100 / 0.5 * 1.5 = 300.
-                double referenceWidth = Convert.ToDouble((float)1920 / Screen.PrimaryScreen.WorkingArea.Width);
-                double currentPercentage = Convert.ToDouble((float)this.Width / (float)Screen.PrimaryScreen.WorkingArea.Width);
+                double referenceWidth = 1920f / Screen.PrimaryScreen.WorkingArea.Width;
+                double currentPercentage = (float)this.Width / Screen.PrimaryScreen.WorkingArea.Width;
                 for (x = 0; x <= this.listView1.Columns.Count - 1; x++)
                 {
                     thisPref.UpdateUserPreferences(this.listView1.Columns[x].Text, Math.Round(this.listView1.Columns[x].Width / currentPercentage * referenceWidth, 0).ToString());
@@ -217,42 +217,42 @@ namespace ZalleDor
 
         private void txtEntryAge_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryARCI_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryBand_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryCheck_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryComments_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryContinent_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryCountyR_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryCQZone_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
             StringFunctions.CapitalForce(e);
 
             // For USA and Canada, typing a non-digit in the zone field moves that letter into the
@@ -260,9 +260,9 @@ namespace ZalleDor
             // also land in the zone field.
             if (txtEntryCountryWorked.Text == "USA" || txtEntryCountryWorked.Text == "Canada")
             {
-                // Backspace (8), Enter and an already-cleared key (0) must pass through, or
+                // Backspace, Enter and an already-cleared key (0) must pass through, or
                 // editing and submitting the zone would jump to the state field.
-                if (e.KeyChar != 8 && e.KeyChar != '\r' && e.KeyChar != 0)
+                if (e.KeyChar != (char)Keys.Back && e.KeyChar != '\r' && e.KeyChar != 0)
                 {
                     if (e.KeyChar < '0' || e.KeyChar > '9')
                     {
@@ -278,7 +278,7 @@ namespace ZalleDor
 
             // This runs after the redirect above. When the key was redirected, KeyChar is already
             // 0 and this branch is skipped, so NumberForce never sees the letter.
-            if (e.KeyChar != '\r' && e.KeyChar != 8 && e.KeyChar != ' ' && e.KeyChar != 0)
+            if (e.KeyChar != '\r' && e.KeyChar != (char)Keys.Back && e.KeyChar != ' ' && e.KeyChar != 0)
             {
                 StringFunctions.NumberForce(e, true, false);
             }
@@ -286,48 +286,48 @@ namespace ZalleDor
 
         private void txtEntryFists_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryFrequency_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryGrid_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryIARUzone_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryIOTA_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryITUz_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
             StringFunctions.CapitalForce(e);
         }
 
         private void txtEntryLightHouse_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryMode_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryNameR_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
 
             // Only the first character of a name is capitalized. Keys typed later pass through
             // unchanged.
@@ -339,126 +339,126 @@ namespace ZalleDor
 
         private void txtEntryOther1_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryOther2_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryOther3_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryOther4_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryOther5_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryOther6_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryOther7_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryOther8_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryPoints_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryPower_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
             // Power accepts digits only. The two flags differ from the zone field's (true, false).
             StringFunctions.NumberForce(e, false, false);
         }
 
         private void txtEntryPrecedence_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryPrefix_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryPropMode_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryQSLConfByR_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryQSLConfByS_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryQSLR_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryQSLS_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryQTHGroup_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryRSTR_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            this.ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            this.ThisFormTxtEntryKeypressGeneric(sender, e);
             StringFunctions.CapitalForce(e);
         }
 
         private void txtEntryRSTS_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
             StringFunctions.CapitalForce(e);
         }
 
         private void txtEntrySatName_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntrySerialNoR_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntrySPC_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntrySpcNum_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
             // The first three positions are forced to capitals. Keys from the fourth position on
             // go through a lookup against the unique country names and counters.
             if (((TextBox)sender).SelectionStart < 3)
@@ -479,7 +479,7 @@ namespace ZalleDor
 
         private void txtEntry1010_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
 
         }
 
@@ -494,17 +494,17 @@ namespace ZalleDor
             // Capitalization happens before the generic handler, unlike the other fields, so the
             // generic handler sees the uppercase key.
             StringFunctions.CapitalForce(e);
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryTimeOff_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         private void txtEntryCategory_KeyPress(System.Object sender, KeyPressEventArgs e)
         {
-            ThisFormTxtEntryKeypressGeneric(sender, (System.Windows.Forms.KeyPressEventArgs)e);
+            ThisFormTxtEntryKeypressGeneric(sender, e);
         }
 
         //Voice Navigation
@@ -683,8 +683,8 @@ namespace ZalleDor
 
         private void veiwOnlineHelpToolStripMenuItem_Click(System.Object sender, EventArgs e)
         {
-            Int32 response = (Int32)MessageBox.Show("If you are just getting started with FENVIDEX's CQ WW DX RTTY Contest Log and you need additional help, you'll find the online help resources useful, but please don’t begin there!" + "\r\n\r\n" + "First, please enter some test contacts, try some of the settings and see what happens." + "\r\n\r\n" + "After using FENVIDEX's CQ WW DX RTTY Contest Log for just a few minutes, I hope that you will find the basic features very easy and intuitive." + "\r\n\r\n" + "The best way to learn is by experience.  Once you get the feel of the software, you'll likely find that you won't need any additional help at all!" + "\r\n\r\n" + "To enter a contact, just type the data in the appropriate fields and press enter." + "\r\n\r\n" + "You can move from one field to the next by pressing space bar or tab." + "\r\n\r\n" + "To edit or delete a contact, just click on it and then click the appropriate command button that appears." + "\r\n\r\n" + "To clear all the fields at once, press Esc." + "\r\n\r\n" + "After the contest, to submit your entry, just click File > Write Cabrillo (Contest Submittal) from the menu options, complete the form that appears and e-mail the file that is created." + "\r\n\r\n" + "After experimenting, to clear your test data and start a new contest, click File > New." + "\r\n\r\n" + "If you would like to proceed to the online help page now for lots more details, please click Yes.", "Proceed To Online Help?  Much of what you need to know is right here!", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            if (response == (int)DialogResult.Yes)
+            DialogResult response = MessageBox.Show("If you are just getting started with FENVIDEX's CQ WW DX RTTY Contest Log and you need additional help, you'll find the online help resources useful, but please don’t begin there!" + "\r\n\r\n" + "First, please enter some test contacts, try some of the settings and see what happens." + "\r\n\r\n" + "After using FENVIDEX's CQ WW DX RTTY Contest Log for just a few minutes, I hope that you will find the basic features very easy and intuitive." + "\r\n\r\n" + "The best way to learn is by experience.  Once you get the feel of the software, you'll likely find that you won't need any additional help at all!" + "\r\n\r\n" + "To enter a contact, just type the data in the appropriate fields and press enter." + "\r\n\r\n" + "You can move from one field to the next by pressing space bar or tab." + "\r\n\r\n" + "To edit or delete a contact, just click on it and then click the appropriate command button that appears." + "\r\n\r\n" + "To clear all the fields at once, press Esc." + "\r\n\r\n" + "After the contest, to submit your entry, just click File > Write Cabrillo (Contest Submittal) from the menu options, complete the form that appears and e-mail the file that is created." + "\r\n\r\n" + "After experimenting, to clear your test data and start a new contest, click File > New." + "\r\n\r\n" + "If you would like to proceed to the online help page now for lots more details, please click Yes.", "Proceed To Online Help?  Much of what you need to know is right here!", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (response == DialogResult.Yes)
             {
                 Process.Start("http://www.contestlogger.example/help");
             }

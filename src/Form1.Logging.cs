@@ -85,7 +85,7 @@ namespace ZalleDor
             {
                 LogTheContact();
             }
-            else if (key == (char)27)
+            else if (key == (char)Keys.Escape)
             {
                 EscReset();
             }

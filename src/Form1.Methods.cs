@@ -619,8 +619,8 @@ namespace ZalleDor
 
         private void lvDXSpot_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Enter (13) on the spot list acts like a click; Handled stops the default beep.
-            if (e.KeyChar == 13)
+            // Enter on the spot list acts like a click; Handled stops the default beep.
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 e.Handled = true;
                 lvDXSpot_Click(sender, e);
@@ -1002,7 +1002,7 @@ namespace ZalleDor
 
         private void askJulietChatbotToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Juliet stf = new Juliet(this);
+            Juliet juliet = new Juliet(this);
         }
 
         private void thirdPartyAcknowledgementsToolStripMenuItem_Click(object sender, EventArgs e)

@@ -49,7 +49,7 @@ namespace ZalleDor.Tests
             LogByKeys(form, "JA1ABC");
             Assert.Equal(2, QSOList.QSOlist.Count);
             Assert.Contains("Dupe", Dialogue(form));
-            TestApp.Key(form, "txtEntryCQZone", (char)27);
+            TestApp.Key(form, "txtEntryCQZone", (char)Keys.Escape);
             Assert.Equal("", Box(form, "txtEntryCall").Text + Box(form, "txtEntryCQZone").Text + Dialogue(form));
             form.Close();
         }
