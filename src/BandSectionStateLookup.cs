@@ -23,7 +23,7 @@ namespace FENVIDEX_RTTY_Logger
         {
             double f;
             double.TryParse(frequency, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
-            return "160 80 40 20 15 10".Split().FirstOrDefault(b => Math.Abs(300 / f / int.Parse(b) - 1) < 0.1) ?? "";
+            return OtherMultiplierLists.Bands.FirstOrDefault(b => Math.Abs(300 / f / int.Parse(b) - 1) < 0.1) ?? "";
         }
     }
 }

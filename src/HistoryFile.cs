@@ -25,7 +25,7 @@ namespace FENVIDEX_RTTY_Logger
             string[] header = lines.First().ToLower().Replace(" ", "").Split(',');
             string[] f = lines.Select(l => l.Split(',').Select(v => v.Trim()).ToArray()).FirstOrDefault(l => call.Equals(l.ElementAtOrDefault(Array.IndexOf(header, "call")), StringComparison.OrdinalIgnoreCase));
             if (f == null) return;
-            for (int n = 0; n < 17; n++)
+            for (int n = 0; n < columns.Length; n++)
             {
                 string value = f.ElementAtOrDefault(Array.IndexOf(header, columns[n]));
                 if (value != null && boxes[n].TextLength == 0) boxes[n].Text = value;

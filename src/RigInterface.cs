@@ -34,7 +34,7 @@ namespace ZalleDor
 
         public static string DetermineMode(double mhz, string mode, bool option)
         {
-            for (int b = 0; b < 6; b++)
+            for (int b = 0; b < BandPlan.GetLength(0); b++)
             {
                 if (mhz >= BandPlan[b, 0] && mhz <= BandPlan[b, 3])
                 {

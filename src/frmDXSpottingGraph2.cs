@@ -20,10 +20,10 @@ namespace ZalleDor
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            string[] bands = { "160", "80", "40", "20", "15", "10" };
+            string[] bands = OtherMultiplierLists.Bands;
             int[] counts = bands.Select(b => MainWorker.telnetWorker.Spots.Count(s => s.Band == b)).ToArray();
-            int max = Math.Max(1, counts.Max()), w = ClientSize.Width / 6, h = ClientSize.Height - 50;
-            for (int i = 0; i < 6; i++)
+            int max = Math.Max(1, counts.Max()), w = ClientSize.Width / bands.Length, h = ClientSize.Height - 50;
+            for (int i = 0; i < bands.Length; i++)
             {
                 int bar = h * counts[i] / max;
                 e.Graphics.FillRectangle(Brushes.SteelBlue, i * w + 8, 20 + h - bar, w - 16, bar);

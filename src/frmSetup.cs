@@ -17,7 +17,7 @@ namespace ZalleDor
             FormBorderStyle = FormBorderStyle.FixedDialog;
             string[] captions = { "Call", "State", "CQ Zone", "Country", "Continent" };
             string[] values = { Variables.userCall, Variables.userState, Variables.userCQZone, Variables.userCountry, Variables.userContinent };
-            for (int n = 0; n < 5; n++)
+            for (int n = 0; n < txt.Length; n++)
             {
                 Controls.Add(new Label { Text = captions[n], Bounds = new Rectangle(10, 13 + n * 28, 110, 20) });
                 txt[n] = new TextBox { Text = values[n], Bounds = new Rectangle(120, 10 + n * 28, 170, 22) };

@@ -15,7 +15,7 @@ namespace ZalleDor
             ClientSize = new Size(360, 170);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             string[] captions = { "Off", "Call box only (Call.wav)", "Every entry box (<field>.wav)" };
-            for (int n = 0; n < 3; n++)
+            for (int n = 0; n < optMode.Length; n++)
             {
                 optMode[n] = new RadioButton { Text = captions[n], Bounds = new Rectangle(10, 10 + n * 25, 340, 22), Checked = Variables.VoiceNavigationEnabled == n };
                 Controls.Add(optMode[n]);
