@@ -19,7 +19,7 @@ namespace ZalleDor
         {
             foreach (string[] f in Lines("CountryList.txt"))
             {
-                CountryEntity c = new CountryEntity { Prefix = f[0].Split(' ')[0], Name = f[1], Continent = f[2], CQZone = f[3].PadLeft(2, '0'), ITUZone = f[4], Latitude = N(f[5]), Longitude = N(f[6]) };
+                CountryEntity c = new CountryEntity { Prefix = f[0].Split(' ')[0], Name = f[1], Continent = f[2], CQZone = f[3].PadLeft(2, '0'), ITUZone = f[4], Latitude = ParseNumber(f[5]), Longitude = ParseNumber(f[6]) };
                 Entities.Add(c);
                 foreach (string p in f[0].Split(' ')) byPrefix[p] = c;
             }
@@ -27,7 +27,7 @@ namespace ZalleDor
             countryCounterUnique = countryNameUnique.Length;
             foreach (string[] f in Lines("StateList.txt"))
             {
-                States[f[0]] = new CountryEntity { Prefix = f.Length > 4 ? f[4] : "", Name = f[1], Latitude = N(f[2]), Longitude = N(f[3]) };
+                States[f[0]] = new CountryEntity { Prefix = f.Length > 4 ? f[4] : "", Name = f[1], Latitude = ParseNumber(f[2]), Longitude = ParseNumber(f[3]) };
             }
         }
 
@@ -36,7 +36,7 @@ namespace ZalleDor
             return File.ReadAllLines(Path.Combine(Path.GetDirectoryName(typeof(CountryList).Assembly.Location), file)).Select(l => l.Split(';'));
         }
 
-        private static double N(string text)
+        private static double ParseNumber(string text)
         {
             return double.Parse(text, CultureInfo.InvariantCulture);
         }
